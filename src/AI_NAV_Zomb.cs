@@ -1,0 +1,87 @@
+[System.Serializable]
+public class AI_NAV_Zomb : UnityEngine.MonoBehaviour
+{
+    public float seeDistance;
+    public float attackDistance;
+    private UnityEngine.NavMeshAgent nav;
+    private UnityEngine.Transform target;
+    public UnityEngine.AnimationClip idleAnimation;
+    public UnityEngine.AnimationClip walkAnimation;
+    public UnityEngine.AnimationClip attackAnimation;
+    public UnityEngine.AudioClip attackSound;
+    public UnityEngine.AudioClip preAttackSound;
+    public float deley;
+    public float damage;
+    public float animMin;
+    public float animMax;
+    private float time;
+    private float pTtime;
+
+    // Use this for initialization
+    public AI_NAV_Zomb() {
+        seeDistance = 30.5f;
+        attackDistance = 5f;
+        deley = 1f;
+        damage = 5f;
+        animMin = 0.9f;
+        animMax = 1.1f;
+    }
+
+    public new virtual void Start() {
+        animation.AddClip(idleAnimation, "idle");
+        animation.AddClip(walkAnimation, "walk");
+        animation.AddClip(attackAnimation, "attack");
+        // An object tagged Player must exist and this object needs a NavMeshAgent. Otherwise Start
+        // or FixedUpdate throws.
+        target = UnityEngine.GameObject.FindWithTag("Player").transform;
+        nav = (UnityEngine.NavMeshAgent)GetComponent(typeof(UnityEngine.NavMeshAgent));
+    }
+
+    public new virtual void FixedUpdate() {
+        if (UnityEngine.Vector3.Distance(transform.position, target.transform.position) < seeDistance) {
+            if (UnityEngine.Vector3.Distance(transform.position, target.transform.position) > attackDistance) {
+                animation.CrossFade("walk");
+                // The agent is enabled only while chasing, so it stops while attacking or idle.
+                nav.enabled = true;
+                nav.SetDestination(target.position);
+            }
+            else {
+                // Attack checks run at most once per deley seconds. time starts at 0, so the first
+                // one runs at once.
+                if (UnityEngine.Time.time > time) {
+                    nav.enabled = false;
+                    animation.CrossFade("attack");
+                    pTtime = animation["attack"].time;
+                    UnityEngine.Debug.Log(pTtime);
+                    time = UnityEngine.Time.time + deley;
+                    // The pre-attack sound plays half a second of clip time before the hit window,
+                    // 0.4 to 0.6 with defaults.
+                    if (pTtime > animMin - 0.5f && pTtime < animMax - 0.5f && preAttackSound) {
+                        UnityEngine.AudioSource.PlayClipAtPoint(preAttackSound, transform.position);
+                    }
+
+                    // Damage and the attack sound need the attack clip time strictly between
+                    // animMin and animMax, 0.9 to 1.1 by default.
+                    if (pTtime > animMin && pTtime < animMax) {
+                        Attack();
+                        if (attackSound) {
+                            UnityEngine.AudioSource.PlayClipAtPoint(attackSound, transform.position);
+                        }
+                    }
+                }
+            }
+        }
+        else {
+            animation.CrossFade("idle");
+            nav.enabled = false;
+        }
+    }
+
+    public new virtual void Attack() {
+        // With DontRequireReceiver nothing fails if the player has no ApplyDamage handler.
+        target.SendMessage("ApplyDamage", UnityEngine.Random.Range(damage + 5, damage - 5), UnityEngine.SendMessageOptions.DontRequireReceiver);
+    }
+
+    public new virtual void Main() {
+    }
+}
