@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 
 [System.Serializable]
