@@ -963,13 +963,12 @@ public class Drone_controle1 : MonoBehaviour
 			if (!(this.pMainCam.camera.fieldOfView <= 60f))
 			{
 				// The decay step is proportional to the offset itself. Example: an offset of 30
-				// shrinks by 0.5 per step. The weapon camera's offset also decays using the main
-				// camera's offset.
+				// shrinks by 0.5 per step.
 				this.pFloatFielDOfView -= 0.5f * (this.pFloatFielDOfView / 30);
 			}
 			if (!(this.pWeaponCam.camera.fieldOfView <= 60f))
 			{
-				this.pFloatFielDOfView2 -= 0.5f * (this.pFloatFielDOfView / 30);
+				this.pFloatFielDOfView2 -= 0.5f * (this.pFloatFielDOfView2 / 30);
 			}
 		}
 		this.pMainCam.camera.fieldOfView = 60f + this.pFloatFielDOfView;
@@ -987,6 +986,7 @@ public class Drone_controle1 : MonoBehaviour
 			{
 				this.GamePadControll();
 			}
+			this.KeyControll();
 			// num4 grows with the current tilt. Example: tilts of 10 and 20 degrees with
 			// pMotorCoefic 150 give num4 = 0.2, so pitch and volume rise by 0.2. A weaker motor
 			// has a larger coefficient, so the same tilt changes the sound less.
@@ -1224,8 +1224,7 @@ public class Drone_controle1 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Keyboard input is not called from FixedUpdate in this class. A flag is cleared on key
-	/// release, even if the opposite key is still held.
+	/// A flag is cleared on key release, even if the opposite key is still held.
 	/// </summary>
 	public virtual void KeyControll()
 	{

@@ -495,8 +495,7 @@ public GameObject 			AFade;
 	}
 	/// <summary>
 	/// Runs as a coroutine. The 0.25 s wait lets the click sound and press animation play before
-	/// the action. The free version shows its notice for 5 s, then carries on with the action
-	/// anyway.
+	/// the action. The free version shows its notice for 5 s and ends the click there.
 	/// </summary>
 	IEnumerator OnMouseUp ()
 	{
@@ -510,6 +509,7 @@ public GameObject 			AFade;
 			audio.PlayOneShot( ErrorSound, 1);
 			yield return new WaitForSeconds(5);
 			objFreeVersion.SetActiveRecursively( false);
+			yield break;
 		}
 		if( ifNovice)
 		{

@@ -17,8 +17,8 @@ public class Rocket : MonoBehaviour
 		// This picks 1..3, one value per explosion prefab.
 		pRandomFire = Random.Range(1, 4);
 		
-		// A rocket that hits nothing removes itself after 4 seconds.
-		yield return new WaitForSeconds(4);
+		// A rocket that hits nothing removes itself after timeOut seconds.
+		yield return new WaitForSeconds(timeOut);
 		Kill();
 	}
 	

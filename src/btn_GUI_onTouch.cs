@@ -439,12 +439,12 @@ public class btn_GUI_onTouch : MonoBehaviour
 							objDrone.BroadcastMessage("ExitMission");
 						}
 						// Only one of these navigation, quality or link actions runs per tap; the
-						// first set flag in this chain wins. The main menu branch only plays a
-						// sound.
+						// first set flag in this chain wins.
 						if (isMainMenuButton)
 						{
 							this.audio.clip = mouseDown;
 							this.audio.Play();
+							Application.LoadLevel(0);
 						}
 						else
 						{
