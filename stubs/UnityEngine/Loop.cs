@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class PlayerLoop
 	{
-		internal static readonly List<GameObject> objects = new List<GameObject>();
+		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> pending = new List<MonoBehaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
