@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class AdsUnity : MonoBehaviour
 {
-    void ViewAdsUnity()
-    {
-        Debug.Log("Ad shown (ad service stand-in)");
-    }
+	void ViewAdsUnity()
+	{
+		Debug.Log("Ad shown (ad service stand-in)");
+	}
 }
