@@ -21,7 +21,6 @@ public class CharacterDamage_Respawn : MonoBehaviour
 	
 	public	void	Detonate ()
 	{
-		Destroy (gameObject);
 		if (dieSound)
 			AudioSource.PlayClipAtPoint (dieSound, transform.position);
 		if (deadReplacement)

@@ -121,11 +121,21 @@ namespace UnityEngine
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = (Component)Activator.CreateInstance(componentType, true);
+			if (c is MonoBehaviour) Serialize(c);
 			Attach(c);
 			if (inScene && c is MonoBehaviour mb) PlayerLoop.pending.Add(mb);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+		// Как сериализатор движка: сохраняемые массивы скрипта не бывают null, только пустыми.
+		static void Serialize(Component c)
+		{
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.FieldType.IsArray && f.GetValue(c) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+						f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+		}
 
 		public Component GetComponent(Type type)
 		{
