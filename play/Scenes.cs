@@ -372,7 +372,7 @@ public static class Scenes
 		load.objPlants = Obj("Plants");
 		load.objCheckAllFinish = Obj("Finishes");
 		Obj("Finish_Level1", load.objCheckAllFinish, 0, 1, 0);
-		Obj("Finish_Level2", load.objCheckAllFinish, 0, 1, 0);
+		Obj("Finish_Level2", load.objCheckAllFinish, 10, 1, 0);
 		load.objCheckAllMishen = missions;
 		load.objPickUps_Score = Obj("PickUps_Score");
 		load.objPickUps_Puli = Obj("PickUps_Puli");
