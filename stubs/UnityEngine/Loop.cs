@@ -139,11 +139,12 @@ namespace UnityEngine
 			}
 		}
 
+		// Скрипт, включённый посреди прохода, получает вызов только в следующем кадре.
 		static void Call(string method)
 		{
-			foreach (MonoBehaviour mb in FindComponents<MonoBehaviour>())
-				if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed)
-					Messages.Call(mb, method, null, false);
+			Func<MonoBehaviour, bool> ready = mb => mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed;
+			foreach (MonoBehaviour mb in new List<MonoBehaviour>(FindComponents<MonoBehaviour>()).FindAll(mb => ready(mb)))
+				if (ready(mb)) Messages.Call(mb, method, null, false);
 		}
 
 		internal static void ScheduleDestroy(Object obj, float time)
