@@ -395,48 +395,28 @@ namespace UnityEngine
 
 	public static class Network
 	{
-		class Record
-		{
-			public int owner;
-			public int group;
-			public Object obj;
-		}
-
-		// Buffered Network.Instantiate calls (dropped by RemoveRPCs).
-		static readonly List<Record> buffered = new List<Record>();
 		// Objects each player instantiated (destroyed by DestroyPlayerObjects).
-		static readonly List<Record> owned = new List<Record>();
+		static readonly List<KeyValuePair<int, Object>> owned = new List<KeyValuePair<int, Object>>();
 
 		public static NetworkPlayer player { get { return new NetworkPlayer(0); } }
 
 		public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group)
 		{
 			Object copy = Object.Instantiate(prefab, position, rotation);
-			Record r = new Record { owner = player.id, group = group, obj = copy };
-			buffered.Add(r);
-			owned.Add(r);
+			owned.Add(new KeyValuePair<int, Object>(player.id, copy));
 			return copy;
 		}
 
-		public static void RemoveRPCs(NetworkPlayer player, int group)
-		{
-			buffered.RemoveAll(r => r.owner == player.id && r.group == group);
-		}
+		// Buffered calls are not kept by this stand-in: there are none to remove.
+		public static void RemoveRPCs(NetworkPlayer player, int group) { }
 
 		public static void DestroyPlayerObjects(NetworkPlayer player)
 		{
-			List<Record> mine = owned.FindAll(r => r.owner == player.id);
-			owned.RemoveAll(r => r.owner == player.id);
-			foreach (Record r in mine)
+			foreach (var r in owned.FindAll(r => r.Key == player.id))
 			{
-				if (!r.obj) continue;
-				GameObject go = r.obj as GameObject;
-				if (go == null)
-				{
-					Component c = r.obj as Component;
-					if (c) go = c.gameObject;
-				}
-				if (go) Object.Destroy(go);
+				owned.Remove(r);
+				GameObject go = r.Value as GameObject ?? ((Component)r.Value).gameObject;
+				if (r.Value) Object.Destroy(go);
 			}
 		}
 	}
