@@ -48,13 +48,13 @@ namespace UnityEngine
 
 		public static void LoadLevel(int index)
 		{
-			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null && !go.root().keep) DestroyNow(go);
 			if (!scenes.TryGetValue(index, out Action build))
 			{
 				Debug.LogError("Level '" + index + "' couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
+			foreach (GameObject go in objects.ToArray())
+				if (go.transform.parent == null && !go.root().keep) DestroyNow(go);
 			Application.loadedLevel = index;
 			build();
 		}
@@ -91,12 +91,16 @@ namespace UnityEngine
 			Time.Advance();
 			StartPending();
 			fixedSteps += Time.timeScale;
+			float frameDelta = Time.deltaTime;
+			// В FixedUpdate deltaTime — фиксированный шаг, при любой шкале времени.
+			Time.deltaTime = Time.fixedDeltaTime;
 			while (fixedSteps >= 1 - 1e-6)
 			{
 				fixedSteps -= 1;
 				Call("FixedUpdate");
 				Physics.Step(Time.fixedDeltaTime);
 			}
+			Time.deltaTime = frameDelta;
 			Call("Update");
 			foreach (Coroutine co in coroutines.ToArray())
 			{
@@ -170,7 +174,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime { get; private set; }
+		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float time { get; private set; }
 		public static float timeScale = 1f;

@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine's physics (not the engine): rigidbodies integrated each fixed step,
-// colliders as boxes around their object, rays, overlap tests, trigger and collision messages. No collision response.
+// colliders as boxes around their object, rays, overlap tests, trigger and collision messages. A body is pushed out
+// of a solid collider that no body carries (terrain, walls, targets); two bodies only get the messages.
 using System;
 using System.Collections.Generic;
 
@@ -38,12 +39,24 @@ namespace UnityEngine
 		public void AddRelativeTorque(Vector3 torque)
 		{
 			sleeping = false;
-			angularAcceleration += transform.rotation * torque / mass;
+			Vector3 inertia = Inertia;
+			angularAcceleration += transform.rotation * new Vector3(torque.x / inertia.x, torque.y / inertia.y, torque.z / inertia.z);
 		}
 		public void AddForceAtPosition(Vector3 force, Vector3 position)
 		{
 			AddForce(force);
-			angularAcceleration += Vector3.Cross(position - transform.position, force) / mass;
+			AddRelativeTorque(Quaternion.Inverse(transform.rotation) * Vector3.Cross(position - transform.position, force));
+		}
+		// Момент инерции вокруг осей тела: коробка его коллайдера, без коллайдера 1.
+		Vector3 Inertia
+		{
+			get
+			{
+				BoxCollider box = GetComponent<BoxCollider>();
+				if (!box) return Vector3.one;
+				Vector3 s = box.size;
+				return new Vector3(s.y * s.y + s.z * s.z, s.x * s.x + s.z * s.z, s.x * s.x + s.y * s.y) * (mass / 12f);
+			}
 		}
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
@@ -178,6 +191,12 @@ namespace UnityEngine
 					Send(pair.Item2, enter ? "OnCollisionEnter" : "OnCollisionStay", Hit(pair.Item2, pair.Item1));
 				}
 			}
+			foreach (var pair in now)
+				if (!pair.Item1.isTrigger && !pair.Item2.isTrigger)
+				{
+					if (!pair.Item1.Body) PushOut(pair.Item2, pair.Item1);
+					else if (!pair.Item2.Body) PushOut(pair.Item1, pair.Item2);
+				}
 			foreach (var pair in touching)
 				if (!now.Contains(pair) && pair.Item1 && pair.Item2 && (pair.Item1.isTrigger || pair.Item2.isTrigger))
 				{
@@ -194,6 +213,25 @@ namespace UnityEngine
 			to.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 			Rigidbody body = to.Body;
 			if (body && body.gameObject != to.gameObject) body.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+		}
+
+		// Тело выходит из неподвижного коллайдера вдоль оси наименьшего перекрытия, его скорость внутрь гасится.
+		static void PushOut(Collider self, Collider solid)
+		{
+			Rigidbody body = self.Body;
+			if (!body || !solid) return;
+			Vector3 amin = self.Min, amax = self.Max, bmin = solid.Min, bmax = solid.Max;
+			Vector3 normal = Vector3.zero;
+			float depth = Mathf.Infinity;
+			for (int axis = 0; axis < 3; axis++)
+			{
+				float up = Get(bmax, axis) - Get(amin, axis), down = Get(amax, axis) - Get(bmin, axis);
+				if (up < depth) { depth = up; normal = Axis(axis); }
+				if (down < depth) { depth = down; normal = -Axis(axis); }
+			}
+			body.transform.position += normal * depth;
+			float into = Vector3.Dot(body.velocity, normal);
+			if (into < 0f) body.velocity -= normal * into;
 		}
 
 		static bool Overlap(Collider a, Collider b)

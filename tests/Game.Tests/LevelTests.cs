@@ -144,6 +144,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RightStickForwardRollsTheDroneAndPushesItAlongMinusX()
+		{
+			Level();
+			Touch(934, 175, 60);
+			Assert.InRange(Drone.transform.eulerAngles.z, 180f, 350f);
+			Assert.True(Drone.transform.position.x < -0.2f);
+		}
+
+		[Fact]
 		public void StabilisationLevelsATiltedDrone()
 		{
 			Level();
@@ -190,7 +199,7 @@ namespace Game.Tests
 			Drone.SendMessage("PickUp_Bumper", 3);
 			Assert.True(Obj("Bumper").active);
 			Hold("w", 60);
-			Assert.True(Drone.transform.position.y > 3.5f);
+			Assert.Equal(2.4f, Drone.transform.position.y, 0.01f);
 			Assert.Equal(100f, Player.hitPoints);
 			Frames(150);
 			Assert.False(Obj("Bumper").active);
@@ -234,8 +243,8 @@ namespace Game.Tests
 			Tap("GUI_Power");
 			Assert.False(Control.pActive);
 			Assert.Equal("PowerOff", Obj("GUI_Power").guiTexture.texture.name);
-			Frames(20);
-			Assert.True(Drone.transform.position.y < 0.9f);
+			Frames(200);
+			Assert.Equal(0.5f, Drone.transform.position.y, 0.01f);
 			Tap("GUI_Power");
 			Assert.True(Control.pActive);
 			Assert.Equal("PowerOn", Obj("GUI_Power").guiTexture.texture.name);
@@ -574,6 +583,18 @@ namespace Game.Tests
 			Tap("GUI_MainMenu");
 			Assert.Equal(0, Application.loadedLevel);
 			Assert.NotNull(Obj("Camera_MainMenu"));
+		}
+
+		[Fact]
+		public void ButtonForALevelNotInTheBuildKeepsTheLevel()
+		{
+			Level();
+			var button = Obj("GUI_MainMenu").GetComponent<btn_GUI_onTouch>();
+			button.isMainMenuButton = false;
+			button.isOptionsButton = true;
+			Tap("GUI_MainMenu");
+			Assert.Equal(1, Application.loadedLevel);
+			Assert.NotNull(Drone);
 		}
 
 		[Fact]

@@ -407,6 +407,10 @@ namespace Game.Tests
 			Assert.Equal(9f, drones[0].position.x, 3);
 			Assert.Equal(150f, drones[1].position.x, 3);
 			Assert.Equal(2f, drones[2].position.x, 3);
+			// In slow motion a fixed step comes every other frame and still closes a tenth.
+			Time.timeScale = 0.5f;
+			PlayerLoop.Frames(2);
+			Assert.Equal(8.1f, drones[0].position.x, 3);
 		}
 
 		// ---- 16. Scenery and effects ----
