@@ -29,29 +29,37 @@ public static class Program
 
 	static void Run(string[] w)
 	{
+		// Имя объекта — остаток строки: в именах бывают пробелы («0Main Camera»).
+		string name = string.Join(" ", w.Skip(1));
 		switch (w[0])
 		{
 			case "frames": PlayerLoop.Frames(Int(w[1])); break;
-			case "key": Input.keys.Add(w[1]); PlayerLoop.Frames(Int(w[2])); Input.keys.Remove(w[1]); break;
-			case "button": Input.buttons.Add(w[1]); PlayerLoop.Frames(Int(w[2])); Input.buttons.Remove(w[1]); break;
-			case "axis": Input.axes[w[1]] = Float(w[2]); PlayerLoop.Frames(Int(w[3])); Input.axes.Remove(w[1]); break;
+			// Клавиша и кнопка, как палец: N кадров нажаты, затем кадр отпускания.
+			case "key": Input.keys.Add(w[1]); PlayerLoop.Frames(Int(w[2])); Input.keys.Remove(w[1]); PlayerLoop.Frames(1); break;
+			case "button": Input.buttons.Add(w[1]); PlayerLoop.Frames(Int(w[2])); Input.buttons.Remove(w[1]); PlayerLoop.Frames(1); break;
+			case "axis":
+				string axis = string.Join(" ", w, 1, w.Length - 3);
+				Input.axes[axis] = Float(w[w.Length - 2]);
+				PlayerLoop.Frames(Int(w[w.Length - 1]));
+				Input.axes.Remove(axis);
+				break;
 			case "touch": Touch(new Vector2(Float(w[1]), Float(w[2])), Int(w[3])); break;
 			case "tilt": Input.acceleration = new Vector3(Float(w[1]), Float(w[2]), Float(w[3])); break;
 			case "click":
-				GameObject clicked = GameObject.Find(w[1]);
+				GameObject clicked = GameObject.Find(name);
 				if (clicked) clicked.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
-				else Console.WriteLine("no active object " + w[1]);
+				else Console.WriteLine("no active object " + name);
 				break;
 			case "tap":
-				GameObject tapped = GameObject.Find(w[1]);
+				GameObject tapped = GameObject.Find(name);
 				if (tapped && tapped.guiTexture)
 				{
 					Rect r = tapped.guiTexture.GetScreenRect();
 					Touch(new Vector2(r.x + r.width / 2, r.y + r.height / 2), 1);
 				}
-				else Console.WriteLine("no active button " + w[1]);
+				else Console.WriteLine("no active button " + name);
 				break;
-			case "show": Show(w[1]); break;
+			case "show": Show(name); break;
 			case "prefs":
 				foreach (var p in PlayerPrefs.All) Console.WriteLine(p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture));
 				break;

@@ -314,6 +314,7 @@ public static class Scenes
 		var rocket = Obj("Rocket");
 		rocket.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.3f);
 		var rocketScript = rocket.AddComponent<Rocket>();
+		rocket.rigidbody.useGravity = false;
 		rocketScript.explosion = rocketScript.explosion_2 = rocketScript.explosion_3 = explosion;
 		PlayerLoop.MakePrefab(explosion);
 		PlayerLoop.MakePrefab(rocket);

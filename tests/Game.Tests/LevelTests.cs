@@ -612,6 +612,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RocketFliesStraightToTheTargetAhead()
+		{
+			Level(("WeaponPitard", 1));
+			Hold("2", 1);
+			Frames(1);
+			Hold("space", 1);
+			Frames(60);
+			Assert.Null(Obj("Mishen"));
+		}
+
+		[Fact]
 		public void NarrowScreenMovesTheSticksIn()
 		{
 			Screen.width = 800;
