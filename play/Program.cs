@@ -1,6 +1,7 @@
 // The start: plays the engine's part over the engine stand-in. Loads scene 0, then reads commands from
 // standard input, one a line, runs frames and prints what the game logs.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -34,9 +35,8 @@ public static class Program
 		switch (w[0])
 		{
 			case "frames": PlayerLoop.Frames(Int(w[1])); break;
-			// Клавиша и кнопка, как палец: N кадров нажаты, затем кадр отпускания.
-			case "key": Input.keys.Add(w[1]); PlayerLoop.Frames(Int(w[2])); Input.keys.Remove(w[1]); PlayerLoop.Frames(1); break;
-			case "button": Input.buttons.Add(w[1]); PlayerLoop.Frames(Int(w[2])); Input.buttons.Remove(w[1]); PlayerLoop.Frames(1); break;
+			case "key": Hold(Input.keys, w[1], Int(w[2])); break;
+			case "button": Hold(Input.buttons, w[1], Int(w[2])); break;
 			case "axis":
 				string axis = string.Join(" ", w, 1, w.Length - 3);
 				Input.axes[axis] = Float(w[w.Length - 2]);
@@ -65,6 +65,15 @@ public static class Program
 				break;
 			default: Console.WriteLine("unknown command " + w[0]); break;
 		}
+	}
+
+	// Клавиша или кнопка, как палец: N кадров нажата, затем кадр отпускания.
+	static void Hold(HashSet<string> held, string name, int frames)
+	{
+		held.Add(name);
+		PlayerLoop.Frames(frames);
+		held.Remove(name);
+		PlayerLoop.Frames(1);
 	}
 
 	// Палец в точке: кадр Began, затем Stationary, затем кадр Ended.
