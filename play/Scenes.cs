@@ -238,8 +238,8 @@ public static class Scenes
 		control.pMotori01 = Obj("Motor1", drone);
 		control.pMotori02 = Obj("Motor2", drone);
 		control.pMotori03 = Obj("Motor3", drone);
-		control.obj_vector_x = Obj("vector_x", drone, 1, 0, 0);
-		control.obj_vector_y = Obj("vector_y", drone, 0, 0, 1);
+		control.obj_vector_x = Obj("vector_x", drone, 0, 0, -1);
+		control.obj_vector_y = Obj("vector_y", drone, 1, 0, 0);
 		control.Audio_Chanel_01 = Obj("Engine_1", drone).AddComponent<AudioSource>();
 		control.Audio_Chanel_02 = Obj("Engine_2", drone).AddComponent<AudioSource>();
 		control.SoundEngine_Def = Sound("Engine_Def");

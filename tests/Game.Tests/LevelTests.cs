@@ -140,16 +140,18 @@ namespace Game.Tests
 			Touch(924, 100, 200, i => { if (i == 10) Input.acceleration = new Vector3(0, 0.3f, -1); });
 			float roll = Drone.transform.eulerAngles.z;
 			Assert.InRange(roll, 180f, 357f);
-			Assert.True(Drone.transform.position.x < -0.3f);
+			Assert.True(Drone.transform.position.z > 0.3f);
 		}
 
 		[Fact]
-		public void RightStickForwardRollsTheDroneAndPushesItAlongMinusX()
+		public void RightStickForwardRollsTheDroneAndFliesItTowardTheTarget()
 		{
 			Level();
 			Touch(934, 175, 60);
 			Assert.InRange(Drone.transform.eulerAngles.z, 180f, 350f);
-			Assert.True(Drone.transform.position.x < -0.2f);
+			// Mishen stands on +z; the push doesn't stray sideways.
+			Assert.True(Drone.transform.position.z > 0.2f);
+			Assert.InRange(Drone.transform.position.x, -0.1f, 0.1f);
 		}
 
 		[Fact]
