@@ -83,10 +83,9 @@ public class Chelovec_anim : MonoBehaviour
 	public virtual void Update ()
 	{
 		//БЛОК ДЛЯ ПРОВЕРКИ АНИМАЦИИ
-		if(Input.GetKey("1")) Anim_People(1);
-		// GetKey is true on every frame the key is down, so the switch repeats for as long as it
-		// is held.
-		if(Input.GetKey("2")) Anim_People(2);
-		if(Input.GetKey("3")) Anim_People(3);
+		if(Input.GetKeyDown("1")) Anim_People(1);
+		// GetKeyDown is true only in the frame the key goes down, so one press makes one switch.
+		if(Input.GetKeyDown("2")) Anim_People(2);
+		if(Input.GetKeyDown("3")) Anim_People(3);
 	}
 }

@@ -203,7 +203,7 @@ public class Drone_controle1 : MonoBehaviour
 		this.Audio_Chanel_01.Play();
 		this.pTime = 0;
 		// Saves the editor-set speed as the base. SetSuperSpeed scales from it and later restores
-		// it. ChangeMotor does not update it.
+		// it. ChangeMotor sets it with the motor's speed.
 		this.pStartPowerSpeed = this.pPowerSpeed;
 		this.Obj_SuperSpeed_Prtcl.SetActiveRecursively(false);
 		this.pParticleFx_Collision.Pause();
@@ -249,7 +249,7 @@ public class Drone_controle1 : MonoBehaviour
 	{
 		if (selectmotor == 0)
 		{
-			this.pPowerSpeed = 1.75f;
+			this.pPowerSpeed = this.pStartPowerSpeed = 1.75f;
 			this.pPowerRotate = 2.75f;
 			this.pSpeedVisota = 4;
 			this.pMotori01.active = true;
@@ -259,7 +259,7 @@ public class Drone_controle1 : MonoBehaviour
 		}
 		else if (selectmotor == 1)
 		{
-			this.pPowerSpeed = 3;
+			this.pPowerSpeed = this.pStartPowerSpeed = 3;
 			this.pPowerRotate = 2.25f;
 			this.pSpeedVisota = 8;
 			this.pMotori01.active = false;
@@ -269,7 +269,7 @@ public class Drone_controle1 : MonoBehaviour
 		}
 		else if (selectmotor == 2)
 		{
-			this.pPowerSpeed = 4;
+			this.pPowerSpeed = this.pStartPowerSpeed = 4;
 			this.pPowerRotate = 2;
 			this.pSpeedVisota = 12;
 			this.pMotori01.active = false;
@@ -444,7 +444,7 @@ public class Drone_controle1 : MonoBehaviour
 		}
 		// pRecState counts physics steps spent in the zone. The score logic starts on step 31.
 		// Each step after that slows time by 0.01, down to a floor of 0.5, and a score sound plays
-		// every third step. Leaving the zone resets the count but not Time.timeScale.
+		// every third step. Leaving the zone resets the count and Time.timeScale.
 		if (this.ifCamrecScen && other.collider.name == "zone")
 		{
 			this.pRecState++;
@@ -492,6 +492,7 @@ public class Drone_controle1 : MonoBehaviour
 		{
 			this.pRecState = 0;
 			this.pPitcSlow = 0;
+			Time.timeScale = 1.0f;
 		}
 	}
 
@@ -500,9 +501,9 @@ public class Drone_controle1 : MonoBehaviour
 		if (collision.collider && this.pActive)
 		{
 			// pX and pY are Euler angles sampled during the last active FixedUpdate. Contact while
-			// tilted about 80..90 or 280..290 degrees, which is near vertical either way, sends
+			// tilted about 80..90 or 270..280 degrees, which is near vertical either way, sends
 			// Detonate. The boundaries themselves are excluded.
-			if (!(this.pX >= 290) && !(this.pX <= 280))
+			if (!(this.pX >= 280) && !(this.pX <= 270))
 			{
 				this.BroadcastMessage("Detonate");
 			}
@@ -510,7 +511,7 @@ public class Drone_controle1 : MonoBehaviour
 			{
 				this.BroadcastMessage("Detonate");
 			}
-			if (!(this.pY >= 290) && !(this.pY <= 280))
+			if (!(this.pY >= 280) && !(this.pY <= 270))
 			{
 				this.BroadcastMessage("Detonate");
 			}
@@ -532,7 +533,7 @@ public class Drone_controle1 : MonoBehaviour
 	{
 		if (collision.collider)
 		{
-			Vector3 vector = this.rigidbody.velocity;
+			Vector3 vector = collision.relativeVelocity;
 			// contacts[0] is read without checking its length, so this relies on Unity always
 			// supplying at least one contact point on collision enter.
 			this.pParticleFx_Collision.transform.position = collision.contacts[0].point;

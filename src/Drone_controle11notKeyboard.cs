@@ -131,7 +131,7 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 	{
 		// Values outside 0 to 2 change nothing and keep the previous motor settings.
 		if (selectmotor == 0) {
-			pPowerSpeed = 1.75f;
+			pPowerSpeed = pStartPowerSpeed = 1.75f;
 			pPowerRotate = 2.75f;
 			pSpeedVisota = 4;
 			pMotori01.active = true;
@@ -139,7 +139,7 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 			pMotori03.active = false;
 			Audio_Chanel_01.volume = 0.5f;
 		} else if (selectmotor == 1) {
-			pPowerSpeed = 3;
+			pPowerSpeed = pStartPowerSpeed = 3;
 			pPowerRotate = 2.25f;
 			pSpeedVisota = 7;
 			pMotori01.active = false;
@@ -147,7 +147,7 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 			pMotori03.active = false;
 			Audio_Chanel_01.volume = 0.9f;
 		} else if (selectmotor == 2) {
-			pPowerSpeed = 4;
+			pPowerSpeed = pStartPowerSpeed = 4;
 			pPowerRotate = 2;
 			pSpeedVisota = 10;
 			pMotori01.active = false;
@@ -185,10 +185,9 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 		OverlayCamFx.enabled = true;
 		OverlayCamFx.animation.Play();
 		pPowerSuperSpeed = true;
-		// Boosts from the speed saved in Start, not the current speed, so overlapping calls never
-		// stack above 1.5x. Each call still restores that base when its own wait ends, so an
-		// earlier call can end a later boost early. A ChangeMotor call also does not update this
-		// base.
+		// Boosts from the base speed (saved in Start, then set by ChangeMotor), not the current
+		// speed, so overlapping calls never stack above 1.5x. Each call still restores that base
+		// when its own wait ends, so an earlier call can end a later boost early.
 		pPowerSpeed = pStartPowerSpeed * 1.5f;
 		Obj_SuperSpeed_Prtcl.SetActiveRecursively(true);
 		audio.PlayOneShot(sound_SuperSpeed, 1.0F);
@@ -249,8 +248,8 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 					AudioSource.PlayClipAtPoint(GotScore, this.transform.position);
 					pStep = 0;
 				}
-				// Each step slows time by 0.01 down to about 0.5. Nothing here restores
-				// Time.timeScale on exit.
+				// Each step slows time by 0.01 down to about 0.5. OnTriggerExit restores
+				// Time.timeScale.
 				if (Time.timeScale > 0.5f)
 					Time.timeScale -= 0.01f;
 				pPitcSlow = 0.4f;
@@ -273,17 +272,18 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 	public void OnTriggerExit(Collider other)
 	{
 		if ((ifCamrecScen) && (other.collider.name == "zone")) {
-			// Leaving the zone resets the score, so a run must be continuous.
+			// Leaving the zone resets the score and the slow motion, so a run must be continuous.
 			pRecState = 0;
 			pPitcSlow = 0;
+			Time.timeScale = 1.0f;
 		}
 	}
 
 	public void OnCollisionEnter(Collision collision)
 	{
 		if (collision.collider) {
-			// This is the velocity after the impact has been resolved, not the approach speed.
-			Vector3 pVelosity = this.rigidbody.velocity;
+			// The approach speed: the body's own velocity is already resolved by the impact.
+			Vector3 pVelosity = collision.relativeVelocity;
 			pParticleFx_Collision.transform.position = collision.contacts [0].point;
 			pParticleFx_Collision.Play();
 			// The damage threshold depends on the object hit: terrain tolerates 3.2, the bot drone
@@ -505,7 +505,8 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 						this.rigidbody.AddRelativeTorque (Vector3.up * -pRotateDron.x / 9);
 					pNaklon = true;
 				}
-			}
+			} else if (!accelerJoystick)
+				pNaklon = false;
 		} else
 			pNaklon = false;
 	}
@@ -588,17 +589,17 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 			prop_RL.transform.Rotate (Vector3.forward, -pRotateLopast, Space.Self);
 			prop_RR.transform.Rotate (Vector3.forward, pRotateLopast, Space.Self);
 			
-			// Euler angles are in the range 0 to 360. Values from 80 to 90 and from 290 to 300
+			// Euler angles are in the range 0 to 360. Values from 80 to 90 and from 270 to 280
 			// mean a near-vertical flip, which destroys the drone.
 			pX = this.transform.localEulerAngles.x;
 			pY = this.transform.localEulerAngles.z;
 			
-			if ((pX < 300) && (pX > 290))
+			if ((pX < 280) && (pX > 270))
 				this.BroadcastMessage("Detonate");
 			else if ((pX < 90) && (pX > 80))
 				this.BroadcastMessage("Detonate");
 				
-			if ((pY < 300) && (pY > 290))
+			if ((pY < 280) && (pY > 270))
 				this.BroadcastMessage("Detonate");
 			else if ((pY < 90) && (pY > 80))
 				this.BroadcastMessage("Detonate");

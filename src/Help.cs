@@ -337,9 +337,8 @@ public class Help : MonoBehaviour
 				}
 			}
 		}
-		// Holding H starts a fresh StartHelp coroutine on every physics tick while the key is
-		// down.
-		if (Input.GetKey("h"))
+		// Pressing H starts the tutorial once per press.
+		if (Input.GetKeyDown("h"))
 		{
 			StartCoroutine(StartHelp());
 		}

@@ -92,6 +92,9 @@ public class MachineGun : MonoBehaviour
 
 	public virtual IEnumerator FireOneShot()
 	{
+		// The bullet is spent before any wait for hit particles, so Fire starts no more shots than
+		// bullets. The clamp below keeps the count at zero or above.
+		bulletsLeft--;
 		if(SledPuli_obj != null) SledPuli_obj.animation.Play();
 
 		if (PuliParticles)
@@ -140,9 +143,6 @@ public class MachineGun : MonoBehaviour
 			}
 		}
 
-		// When the shot waited for hit particles, this runs after the wait, so Fire may have
-		// started more shots than bullets. The clamp below keeps the count at zero or above.
-		bulletsLeft--;
 		m_LastFrameShot = Time.frameCount;
 		enabled = true;
 

@@ -235,14 +235,17 @@ public class btn_GUI_onTouch : MonoBehaviour
 	/// </summary>
 	public virtual void  CamMagnitude()
 	{
-		// The offset steps below dereference cam_external without this check, so this method needs
-		// an external camera.
+		// Without an external camera there is nothing to place, and the offset steps are skipped.
 		if (cam_external)
 		{
 			if (objDrone)
 			{
 				cam_external.transform.position = objDrone.transform.position;
 			}
+		}
+		else
+		{
+			return;
 		}
 		int  xy  =  UnityEngine.Random.Range(1, 3);
 		if (xy == 1)

@@ -1,6 +1,7 @@
 // Stand-in of the Unity engine's physics (not the engine): rigidbodies integrated each fixed step,
 // colliders as boxes around their object, rays, overlap tests, trigger and collision messages. A body is pushed out
-// of a solid collider that no body carries (terrain, walls, targets); two bodies only get the messages.
+// of a solid collider that no body carries (terrain, walls, targets) before the collision messages, which carry
+// the velocities from before that; two bodies only get the messages.
 using System;
 using System.Collections.Generic;
 
@@ -130,6 +131,7 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
+		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public struct RaycastHit
@@ -177,6 +179,14 @@ namespace UnityEngine
 					if ((!ra && !rb) || ra == rb || ignored.Contains((a, b)) || !Overlap(a, b)) continue;
 					now.Add((a, b));
 				}
+			var hits = new Dictionary<(Collider, Collider), Collision[]>();
+			foreach (var pair in now)
+				if (!pair.Item1.isTrigger && !pair.Item2.isTrigger)
+				{
+					hits[pair] = new[] { Hit(pair.Item1, pair.Item2), Hit(pair.Item2, pair.Item1) };
+					if (!pair.Item1.Body) PushOut(pair.Item2, pair.Item1);
+					else if (!pair.Item2.Body) PushOut(pair.Item1, pair.Item2);
+				}
 			foreach (var pair in now)
 			{
 				bool enter = !touching.Contains(pair);
@@ -187,16 +197,10 @@ namespace UnityEngine
 				}
 				else
 				{
-					Send(pair.Item1, enter ? "OnCollisionEnter" : "OnCollisionStay", Hit(pair.Item1, pair.Item2));
-					Send(pair.Item2, enter ? "OnCollisionEnter" : "OnCollisionStay", Hit(pair.Item2, pair.Item1));
+					Send(pair.Item1, enter ? "OnCollisionEnter" : "OnCollisionStay", hits[pair][0]);
+					Send(pair.Item2, enter ? "OnCollisionEnter" : "OnCollisionStay", hits[pair][1]);
 				}
 			}
-			foreach (var pair in now)
-				if (!pair.Item1.isTrigger && !pair.Item2.isTrigger)
-				{
-					if (!pair.Item1.Body) PushOut(pair.Item2, pair.Item1);
-					else if (!pair.Item2.Body) PushOut(pair.Item1, pair.Item2);
-				}
 			foreach (var pair in touching)
 				if (!now.Contains(pair) && pair.Item1 && pair.Item2 && (pair.Item1.isTrigger || pair.Item2.isTrigger))
 				{
@@ -245,7 +249,8 @@ namespace UnityEngine
 			Vector3 point = other.ClosestPointOnBounds(self.transform.position);
 			Vector3 normal = (self.transform.position - point).normalized;
 			if (normal == Vector3.zero) normal = Vector3.up;
-			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, normal = normal } } };
+			Vector3 velocity = (other.Body ? other.Body.velocity : Vector3.zero) - (self.Body ? self.Body.velocity : Vector3.zero);
+			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, normal = normal } }, relativeVelocity = velocity };
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity); }

@@ -175,6 +175,11 @@ namespace Game.Tests
 			Touch(110, 170, 60);
 			// The first motor gets the same push to about 3 m.
 			Assert.True(Drone.transform.position.y > 5f);
+			// A boost scales the chosen motor's speed and gives it back when it ends.
+			Drone.SendMessage("SetSuperSpeed", 0.5f);
+			Assert.Equal(6f, Control.pPowerSpeed);
+			Frames(30);
+			Assert.Equal(4f, Control.pPowerSpeed);
 		}
 
 		[Fact]
@@ -236,6 +241,9 @@ namespace Game.Tests
 			Assert.Equal(0.99f, Time.timeScale);
 			Frames(20);
 			Assert.Equal("You Need 300 score", Text("HighScore"));
+			Drone.SendMessage("ToStartposition", new Vector3(0, 1, 50));
+			Frames(2);
+			Assert.Equal(1f, Time.timeScale);
 		}
 
 		[Fact]
@@ -291,8 +299,8 @@ namespace Game.Tests
 			Assert.InRange(drone.transform.eulerAngles.y, 3f, 90f);
 		}
 
-		[Fact]
-		public void KeyboardlessControllerClimbsAndTurnsOnTheLeftStick()
+		// The keyboardless drone with its left stick, first motor, engines on.
+		static Drone_controle11notKeyboard Keyboardless()
 		{
 			var drone = new GameObject("Drone");
 			drone.AddComponent<Rigidbody>();
@@ -331,10 +339,41 @@ namespace Game.Tests
 			Frames(1);
 			drone.SendMessage("ChangeMotor", 0);
 			drone.SendMessage("ChangeActive", true);
+			return c;
+		}
+
+		[Fact]
+		public void KeyboardlessControllerClimbsAndTurnsOnTheLeftStick()
+		{
+			GameObject drone = Keyboardless().gameObject;
 			Touch(100.5f, 170, 60);
 			Assert.True(drone.transform.position.y > 1f);
 			Touch(170, 110, 60);
 			Assert.InRange(drone.transform.eulerAngles.y, 3f, 180f);
+		}
+
+		[Fact]
+		public void KeyboardlessControllerKeepsMotorAfterBoostTimeAfterZoneAndHurtsOnCrash()
+		{
+			Drone_controle11notKeyboard c = Keyboardless();
+			c.SendMessage("SetSuperSpeed", 0.5f);
+			Assert.Equal(2.625f, c.pPowerSpeed);
+			Frames(30);
+			Assert.Equal(1.75f, c.pPowerSpeed);
+			var player = c.gameObject.AddComponent<FPSPlayerDrone>();
+			player.RecStateGUI = new GameObject("RecState").AddComponent<GUIText>();
+			player.GUI_HighSCore = new GameObject("HighScore").AddComponent<GUIText>();
+			c.ifCamrecScen = true;
+			Box("zone", c.transform.position, new Vector3(10, 10, 10), true);
+			Frames(35);
+			Assert.True(Time.timeScale < 1f);
+			c.SendMessage("ToStartposition", new Vector3(0, 0, 50));
+			Frames(2);
+			Assert.Equal(1f, Time.timeScale);
+			c.pDemageCoeficient = 1;
+			Box("Crate", new Vector3(0, 2, 50), new Vector3(2, 0.2f, 2));
+			Touch(100.5f, 170, 60);
+			Assert.True(player.hitPoints < 100f);
 		}
 
 		// ---- 9. The player drone (FPSPlayer, FPSPlayerDrone) ----
@@ -576,6 +615,10 @@ namespace Game.Tests
 				Tap("GUI_But_Weapon_Change");
 				Assert.Equal(view, PlayerPrefs.GetInt("CmaView"));
 			}
+			// Without an external camera the last view is still chosen and saved.
+			Obj("GUI_But_Weapon_Change").GetComponent<btn_GUI_onTouch>().cam_external = null;
+			Tap("GUI_But_Weapon_Change");
+			Assert.Equal(3, PlayerPrefs.GetInt("CmaView"));
 		}
 
 		[Fact]

@@ -111,6 +111,15 @@ namespace Game.Tests
 			PlayerLoop.Frame();
 			gun.SendMessage("Fire");
 			Assert.Equal(95f, health.hitPoints);
+			// With hit particles the damage waits on the distance, but the bullet is spent at once.
+			gun.hitParticles = new GameObject("Hits").AddComponent<ParticleSystem>();
+			gun.bulletsLeft = 1;
+			for (int i = 0; i < 10; i++)
+			{
+				PlayerLoop.Frame();
+				gun.SendMessage("Fire");
+			}
+			Assert.Equal(90f, health.hitPoints);
 		}
 
 		[Fact]
