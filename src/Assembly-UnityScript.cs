@@ -18,7 +18,7 @@ public class FlyDeko : MonoBehaviour
         this.rotationX += Input.GetAxis("Mouse X") * this.lookSpeed;
         this.rotationY += Input.GetAxis("Mouse Y") * this.lookSpeed;
         // Pitch is capped at straight up or down so the view never flips over the top.
-        this.rotationY = (float) Mathf.Clamp(this.rotationY, -90f, 90f);
+        this.rotationY = Mathf.Clamp(this.rotationY, -90f, 90f);
         this.transform.localRotation = Quaternion.AngleAxis(this.rotationX, Vector3.up);
         // Yaw is set first and pitch multiplied after it, so pitch turns about the camera's own
         // sideways axis.
@@ -37,12 +37,12 @@ public class Load_lev : MonoBehaviour
     }
 
     public virtual IEnumerator Start() {
-        yield return new WaitForSeconds((float) 3);
+        yield return new WaitForSeconds(3);
         var fade = (AutoFade) this.GetComponent(typeof(AutoFade));
         // Scene index 1 is the first level.
         AutoFade.LoadLevel(1, 1f, 1f, Color.black);
         yield return new WaitForSeconds(1.1f);
-        UnityEngine.Object.Destroy(this.gameObject);
+        Destroy(this.gameObject);
     }
 
     public virtual void Update() {

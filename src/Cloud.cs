@@ -20,7 +20,7 @@ public class Cloud : MonoBehaviour
         // Remove earlier copies first so repeated calls replace clouds rather than pile them up.
         DeleteClouds();
         clouds = new GameObject[amount];
-        for (int i = 0; i < ((Array)clouds).Length; i++)
+        for (int i = 0; i < clouds.Length; i++)
         {
             // Each copy lands within ±dist on x and z and ±hightRandom on y, e.g. dist 500 gives x
             // in -500..500.
@@ -32,7 +32,7 @@ public class Cloud : MonoBehaviour
 
     public virtual void DeleteClouds()
     {
-        for (int i = 0; i < ((Array)clouds).Length; i++)
+        for (int i = 0; i < clouds.Length; i++)
             DestroyImmediate(clouds[i].gameObject);
         clouds = new GameObject[0];
     }

@@ -224,11 +224,11 @@ public class Drone_controle1 : MonoBehaviour
 		int num = (int)(Mathf.Abs(vector.x) + Mathf.Abs(vector.y) + Mathf.Abs(vector.z));
 		if (num > 4)
 		{
-			this.Sled_Obj.time = 0.1f * ((float)num * 1.5f);
+			this.Sled_Obj.time = 0.1f * (num * 1.5f);
 		}
 		else
 		{
-			this.Sled_Obj.time = (float)0;
+			this.Sled_Obj.time = 0;
 		}
 		if (num > 6)
 		{
@@ -297,9 +297,9 @@ public class Drone_controle1 : MonoBehaviour
 			this.ModelBamper.active = true;
 			this.objProjector.SetActiveRecursively(false);
 			this.objProjectorBumper.SetActiveRecursively(true);
-			yield return new WaitForSeconds((float)(sec - 3));
+			yield return new WaitForSeconds(sec - 3);
 			this.ModelBamper.animation.Play();
-			yield return new WaitForSeconds((float)3);
+			yield return new WaitForSeconds(3);
 			this.ModelBamper.active = false;
 			this.objProjector.SetActiveRecursively(true);
 			this.objProjectorBumper.SetActiveRecursively(false);
@@ -399,15 +399,15 @@ public class Drone_controle1 : MonoBehaviour
 			this.JoystickRight.SetActiveRecursively(false);
 			this.AccelerRight.SetActiveRecursively(false);
 			this.Podlojka.SetActiveRecursively(false);
-			UnityEngine.Object.Destroy(this.AdvadnceRotate);
-			UnityEngine.Object.Destroy(this.PodlojkaL);
+			Destroy(this.AdvadnceRotate);
+			Destroy(this.PodlojkaL);
 			this.ifGamePad = true;
 			this.ifJoystick = false;
 			this.ifAcceler = false;
 		}
 		else
 		{
-			UnityEngine.Object.Destroy(this.Podlojka);
+			Destroy(this.Podlojka);
 			this.JoystickLeft.SetActiveRecursively(true);
 			this.JoystickRight.SetActiveRecursively(false);
 			this.AccelerRight.SetActiveRecursively(true);
@@ -426,7 +426,7 @@ public class Drone_controle1 : MonoBehaviour
 		this.ifSelectSimpleControl = RuntimeServices.UnboxBoolean(select);
 		if (!RuntimeServices.ToBool(select))
 		{
-			UnityEngine.Object.Destroy(this.AdvadnceRotate);
+			Destroy(this.AdvadnceRotate);
 		}
 	}
 
@@ -583,11 +583,11 @@ public class Drone_controle1 : MonoBehaviour
 		// 179.5, and no fog because num is not above 40. At num = 100, fog density is 0.001 +
 		// 100/30000, about 0.0043.
 		float num = this.transform.position.y + 6.5f;
-		if ((bool)this.pMainCam)
+		if (this.pMainCam)
 		{
 			this.pMainCam.camera.farClipPlane = 100 + num * 3;
 		}
-		if ((bool)this.pWeaponCam)
+		if (this.pWeaponCam)
 		{
 			this.pWeaponCam.camera.farClipPlane = 100 + num * 3;
 		}
@@ -701,7 +701,7 @@ public class Drone_controle1 : MonoBehaviour
 
 	public virtual void ifPressAcceler(bool switchactive)
 	{
-		if ((bool)this.accelerJoystick)
+		if (this.accelerJoystick)
 		{
 			this.pActiveAcceler = switchactive;
 		}
@@ -925,7 +925,7 @@ public class Drone_controle1 : MonoBehaviour
 		}
 		if (this.ifStabil)
 		{
-			this.rigidbody.angularDrag = (float)2;
+			this.rigidbody.angularDrag = 2f;
 			this.rigidbody.drag = 1f;
 			this.pStabilize = 145;
 		}
@@ -1231,7 +1231,7 @@ public class Drone_controle1 : MonoBehaviour
 	{
 		if (Input.GetKey("w"))
 		{
-			this.rigidbody.AddForce(Vector3.up * this.pPowerSpeed * (float)3);
+			this.rigidbody.AddForce(Vector3.up * this.pPowerSpeed * 3);
 			this.pUpDown = true;
 		}
 		if (Input.GetKeyUp("w"))
@@ -1240,7 +1240,7 @@ public class Drone_controle1 : MonoBehaviour
 		}
 		if (Input.GetKey("s"))
 		{
-			this.rigidbody.AddForce(Vector3.up * -this.pPowerSpeed * (float)3);
+			this.rigidbody.AddForce(Vector3.up * -this.pPowerSpeed * 3);
 			this.pUpDown = true;
 		}
 		if (Input.GetKeyUp("s"))
@@ -1249,7 +1249,7 @@ public class Drone_controle1 : MonoBehaviour
 		}
 		if (Input.GetKey("d"))
 		{
-			this.rigidbody.AddRelativeTorque(Vector3.up * this.pPowerRotate / (float)4);
+			this.rigidbody.AddRelativeTorque(Vector3.up * this.pPowerRotate / 4);
 			this.pRotate = true;
 		}
 		if (Input.GetKeyUp("d"))
@@ -1258,7 +1258,7 @@ public class Drone_controle1 : MonoBehaviour
 		}
 		if (Input.GetKey("a"))
 		{
-			this.rigidbody.AddRelativeTorque(Vector3.up * -this.pPowerRotate / (float)4);
+			this.rigidbody.AddRelativeTorque(Vector3.up * -this.pPowerRotate / 4);
 			this.pRotate = true;
 		}
 		if (Input.GetKeyUp("a"))

@@ -17,12 +17,12 @@ public class Hide_if_invisible : MonoBehaviour
 
 	public virtual void OnBecameVisible ()
 	{
-		MonoBehaviour.print((object) "Visible");
+		print("Visible");
 	}
 
 	public virtual void OnBecameInvisible ()
 	{
-		MonoBehaviour.print((object) "Invisible");
+		print("Invisible");
 	}
 
 	public virtual void Main ()

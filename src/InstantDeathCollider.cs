@@ -10,21 +10,21 @@ public class InstantDeathCollider : MonoBehaviour
 	public virtual void OnTriggerEnter ( Collider col  )
 	{
 		FPSPlayer player = (FPSPlayer) col.GetComponent(typeof(FPSPlayer));
-		if ((bool) player)
+		if (player)
 		{
-			player.ApplyDamage((float) 10000);
+			player.ApplyDamage(10000);
 		}
 		else
 		{
 			// Destroying the rigidbody's GameObject removes the whole physics body, not just the
 			// child collider that entered.
-			if ((bool) col.rigidbody)
+			if (col.rigidbody)
 			{
-				UnityEngine.Object.Destroy(col.rigidbody.gameObject);
+				Destroy(col.rigidbody.gameObject);
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(col.gameObject);
+				Destroy(col.gameObject);
 			}
 		}
 	}

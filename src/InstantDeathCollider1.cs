@@ -10,19 +10,19 @@ public class InstantDeathCollider1 : MonoBehaviour
 	public virtual void OnTriggerEnter ( Collider col  )
 	{
 		FPSPlayer player = (FPSPlayer) col.GetComponent(typeof(FPSPlayer));
-		if ((bool) player)
+		if (player)
 		{
-			player.ApplyDamage((float) 10000);
+			player.ApplyDamage(10000);
 		}
 		else
 		{
-			if ((bool) col.rigidbody)
+			if (col.rigidbody)
 			{
-				UnityEngine.Object.Destroy(col.rigidbody.gameObject);
+				Destroy(col.rigidbody.gameObject);
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(col.gameObject);
+				Destroy(col.gameObject);
 			}
 		}
 	}

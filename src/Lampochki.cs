@@ -35,7 +35,7 @@ public class Lampochki : MonoBehaviour
 
 	public virtual void Start ()
 	{
-		StartCoroutine(this.AnimLampochki((float) 1));
+		StartCoroutine(this.AnimLampochki(1));
 	}
 
 	/// <summary>
@@ -48,7 +48,7 @@ public class Lampochki : MonoBehaviour
 			this.pDelta = Delta;
 			this.ifAnim = true;
 			this.pComplAnim = false;
-			yield return new WaitForSeconds((float) 3);
+			yield return new WaitForSeconds(3);
 			// Lights are forced back on because the blink can stop during an off phase.
 			this.ifAnim = false;
 			this.FL_lampa.SetActiveRecursively(true);

@@ -160,9 +160,9 @@ public class LevelOptionLoad : MonoBehaviour
 
 	public virtual IEnumerator viewAds ()
 	{
-		yield return new WaitForSeconds((float) 3);
+		yield return new WaitForSeconds(3);
 		objAdsUnity.SendMessage("ViewAdsUnity");
-		MonoBehaviour.print((object) "send ViewAdsUnity");
+		print("send ViewAdsUnity");
 	}
 
 	/// <summary>
@@ -222,7 +222,7 @@ public class LevelOptionLoad : MonoBehaviour
 			// 2.
 			if (PlayerPrefs.GetInt("isEnablePlants") != 0)
 			{
-				UnityEngine.Object.Destroy(this.objPlants);
+				Destroy(this.objPlants);
 				this.pterraine.lightmapIndex = 1;
 			}
 			else
@@ -233,21 +233,21 @@ public class LevelOptionLoad : MonoBehaviour
 			// Free flight has no targets, finishes or score pickups.
 			if (PlayerPrefs.GetInt("FreeFLy") == 1)
 			{
-				UnityEngine.Object.Destroy(this.objCheckAllMishen);
-				UnityEngine.Object.Destroy(this.objCheckAllFinish);
-				UnityEngine.Object.Destroy(this.objPickUps_Score);
+				Destroy(this.objCheckAllMishen);
+				Destroy(this.objCheckAllFinish);
+				Destroy(this.objPickUps_Score);
 			}
 			if (PlayerPrefs.GetInt("WeaponMarker") == 0)
 			{
-				UnityEngine.Object.Destroy(this.objPickUps_Puli);
+				Destroy(this.objPickUps_Puli);
 			}
 			if (PlayerPrefs.GetInt("WeaponPitard") == 0)
 			{
-				UnityEngine.Object.Destroy(this.objPickUps_Rocket);
+				Destroy(this.objPickUps_Rocket);
 			}
 			// The half-second wait lets the drone settle before the tutorial or tips begin.
 			yield return new WaitForSeconds(0.5f);
-			if (PlayerPrefs.GetInt("FreeFLy") == 1 && (bool) this.PlayerObj)
+			if (PlayerPrefs.GetInt("FreeFLy") == 1 && this.PlayerObj)
 			{
 				// StartHelp_Enabl starts at 1 and StopHelp raises it, so the tutorial is offered
 				// only until it is completed once.
