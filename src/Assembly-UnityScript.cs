@@ -38,7 +38,6 @@ public class Load_lev : MonoBehaviour
 
     public virtual IEnumerator Start() {
         yield return new WaitForSeconds(3);
-        var fade = (AutoFade) this.GetComponent(typeof(AutoFade));
         // Scene index 1 is the first level.
         AutoFade.LoadLevel(1, 1f, 1f, Color.black);
         yield return new WaitForSeconds(1.1f);

@@ -142,9 +142,9 @@ public class CharacterDamage_PickUp : MonoBehaviour
 			if (deadFx){
 				// deadFx spawns at the next object; deadFx2 spawns here, and only when deadFx is
 				// set.
-				Transform bonus	= (Transform) Instantiate(deadFx,nextObject.transform.position,nextObject.transform.rotation);
+				Instantiate(deadFx,nextObject.transform.position,nextObject.transform.rotation);
 				if (deadFx2){
-					Transform bonus2	= (Transform) Instantiate(deadFx2,transform.position,nextObject.transform.rotation);
+					Instantiate(deadFx2,transform.position,nextObject.transform.rotation);
 				}
 			}
 			

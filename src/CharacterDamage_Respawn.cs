@@ -25,7 +25,7 @@ public class CharacterDamage_Respawn : MonoBehaviour
 			AudioSource.PlayClipAtPoint (dieSound, transform.position);
 		if (deadReplacement)
 		{
-			Transform	dead	= (Transform) Instantiate(deadReplacement,transform.position,transform.rotation);
+			Instantiate(deadReplacement,transform.position,transform.rotation);
 		}
 		pOut = true;
 	}	

@@ -30,11 +30,11 @@ public class CharacterDamage_bike : MonoBehaviour
 			AudioSource.PlayClipAtPoint (dieSound, transform.position);
 		if (deadReplacement)
 		{
-			Transform	dead	= (Transform) Instantiate(deadReplacement,transform.position,transform.rotation);
+			Instantiate(deadReplacement,transform.position,transform.rotation);
 		}
 		if (PickUpBonus)
 		{
-			Transform	bonus	= (Transform) Instantiate(PickUpBonus,transform.position,transform.rotation);
+			Instantiate(PickUpBonus,transform.position,transform.rotation);
 		}
 		// Each destroyed rider costs 100 score and posts the drop-out message to the drone.
 		ObjDrone.BroadcastMessage("AplyGuiScore", -100);	

@@ -217,20 +217,20 @@ public class Drone_controle1 : MonoBehaviour
 
 	public virtual void SpeedFX()
 	{
-		Vector3 vector = this.rigidbody.velocity;
-		// num is the speed as the sum of absolute velocity components, cast to int, not the vector
+		Vector3 pVelosity = this.rigidbody.velocity;
+		// pCofX is the speed as the sum of absolute velocity components, cast to int, not the vector
 		// length. Example: velocity (3, 1, 2.9) gives 6, which is enough for the trail (0.1*6*1.5
 		// = 0.9 s) but not for the particles, which need 7 or more.
-		int num = (int)(Mathf.Abs(vector.x) + Mathf.Abs(vector.y) + Mathf.Abs(vector.z));
-		if (num > 4)
+		int pCofX = (int)(Mathf.Abs(pVelosity.x) + Mathf.Abs(pVelosity.y) + Mathf.Abs(pVelosity.z));
+		if (pCofX > 4)
 		{
-			this.Sled_Obj.time = 0.1f * (num * 1.5f);
+			this.Sled_Obj.time = 0.1f * (pCofX * 1.5f);
 		}
 		else
 		{
 			this.Sled_Obj.time = 0;
 		}
-		if (num > 6)
+		if (pCofX > 6)
 		{
 			this.ParticlSpeedFX.Play();
 		}
@@ -335,54 +335,12 @@ public class Drone_controle1 : MonoBehaviour
 	{
 		if (Screen.width == 800)
 		{
-			float x = this.JoystickLeft.transform.position.x + 0.04f;
-			Vector3 position = this.JoystickLeft.transform.position;
-			float num = position.x = x;
-			Vector3 vector = this.JoystickLeft.transform.position = position;
-			float y = this.JoystickLeft.transform.position.y + 0.02f;
-			Vector3 position2 = this.JoystickLeft.transform.position;
-			float num2 = position2.y = y;
-			Vector3 vector2 = this.JoystickLeft.transform.position = position2;
-			float x2 = this.PodlojkaL.transform.position.x + 0.04f;
-			Vector3 position3 = this.PodlojkaL.transform.position;
-			float num3 = position3.x = x2;
-			Vector3 vector3 = this.PodlojkaL.transform.position = position3;
-			float y2 = this.PodlojkaL.transform.position.y + 0.02f;
-			Vector3 position4 = this.PodlojkaL.transform.position;
-			float num4 = position4.y = y2;
-			Vector3 vector4 = this.PodlojkaL.transform.position = position4;
-			float x3 = this.JoystickRight.transform.position.x - 0.04f;
-			Vector3 position5 = this.JoystickRight.transform.position;
-			float num5 = position5.x = x3;
-			Vector3 vector5 = this.JoystickRight.transform.position = position5;
-			float y3 = this.JoystickRight.transform.position.y + 0.02f;
-			Vector3 position6 = this.JoystickRight.transform.position;
-			float num6 = position6.y = y3;
-			Vector3 vector6 = this.JoystickRight.transform.position = position6;
-			float x4 = this.Podlojka.transform.position.x - 0.04f;
-			Vector3 position7 = this.Podlojka.transform.position;
-			float num7 = position7.x = x4;
-			Vector3 vector7 = this.Podlojka.transform.position = position7;
-			float y4 = this.Podlojka.transform.position.y + 0.02f;
-			Vector3 position8 = this.Podlojka.transform.position;
-			float num8 = position8.y = y4;
-			Vector3 vector8 = this.Podlojka.transform.position = position8;
-			float x5 = this.AccelerRight.transform.position.x - 0.04f;
-			Vector3 position9 = this.AccelerRight.transform.position;
-			float num9 = position9.x = x5;
-			Vector3 vector9 = this.AccelerRight.transform.position = position9;
-			float y5 = this.AccelerRight.transform.position.y + 0.02f;
-			Vector3 position10 = this.AccelerRight.transform.position;
-			float num10 = position10.y = y5;
-			Vector3 vector10 = this.AccelerRight.transform.position = position10;
-			float x6 = this.AdvadnceRotate.transform.position.x - 0.04f;
-			Vector3 position11 = this.AdvadnceRotate.transform.position;
-			float num11 = position11.x = x6;
-			Vector3 vector11 = this.AdvadnceRotate.transform.position = position11;
-			float y6 = this.AdvadnceRotate.transform.position.y + 0.02f;
-			Vector3 position12 = this.AdvadnceRotate.transform.position;
-			float num12 = position12.y = y6;
-			Vector3 vector12 = this.AdvadnceRotate.transform.position = position12;
+			this.JoystickLeft.transform.position += new Vector3(0.04f, 0.02f, 0);
+			this.PodlojkaL.transform.position += new Vector3(0.04f, 0.02f, 0);
+			this.JoystickRight.transform.position += new Vector3(-0.04f, 0.02f, 0);
+			this.Podlojka.transform.position += new Vector3(-0.04f, 0.02f, 0);
+			this.AccelerRight.transform.position += new Vector3(-0.04f, 0.02f, 0);
+			this.AdvadnceRotate.transform.position += new Vector3(-0.04f, 0.02f, 0);
 		}
 		if (RuntimeServices.EqualityOperator(joy, 1))
 		{
@@ -533,7 +491,7 @@ public class Drone_controle1 : MonoBehaviour
 	{
 		if (collision.collider)
 		{
-			Vector3 vector = collision.relativeVelocity;
+			Vector3 pVelosity = collision.relativeVelocity;
 			// contacts[0] is read without checking its length, so this relies on Unity always
 			// supplying at least one contact point on collision enter.
 			this.pParticleFx_Collision.transform.position = collision.contacts[0].point;
@@ -559,50 +517,50 @@ public class Drone_controle1 : MonoBehaviour
 			{
 				damageFactor = 1;
 			}
-			if (!(Mathf.Abs(vector.x) <= this.pVelocityMax))
+			if (!(Mathf.Abs(pVelosity.x) <= this.pVelocityMax))
 			{
-				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(vector.x) * 10, SendMessageOptions.DontRequireReceiver);
-				this.BroadcastMessage("ApplyDamage", Mathf.Abs(vector.x) * this.pDemageCoeficient * damageFactor);
+				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.x) * 10, SendMessageOptions.DontRequireReceiver);
+				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.x) * this.pDemageCoeficient * damageFactor);
 			}
-			else if (!(Mathf.Abs(vector.y) <= this.pVelocityMax))
+			else if (!(Mathf.Abs(pVelosity.y) <= this.pVelocityMax))
 			{
-				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(vector.y) * 10, SendMessageOptions.DontRequireReceiver);
-				this.BroadcastMessage("ApplyDamage", Mathf.Abs(vector.y) * this.pDemageCoeficient * damageFactor);
+				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.y) * 10, SendMessageOptions.DontRequireReceiver);
+				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.y) * this.pDemageCoeficient * damageFactor);
 			}
-			else if (!(Mathf.Abs(vector.z) <= this.pVelocityMax))
+			else if (!(Mathf.Abs(pVelosity.z) <= this.pVelocityMax))
 			{
-				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(vector.z) * 10, SendMessageOptions.DontRequireReceiver);
-				this.BroadcastMessage("ApplyDamage", Mathf.Abs(vector.z) * this.pDemageCoeficient * damageFactor);
+				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.z) * 10, SendMessageOptions.DontRequireReceiver);
+				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.z) * this.pDemageCoeficient * damageFactor);
 			}
 		}
 	}
 
 	public virtual void OnRay()
 	{
-		// num is the height offset by 6.5. Example: y = 20 gives num = 26.5, far clip 100 + 79.5 =
-		// 179.5, and no fog because num is not above 40. At num = 100, fog density is 0.001 +
+		// pH is the height offset by 6.5. Example: y = 20 gives pH = 26.5, far clip 100 + 79.5 =
+		// 179.5, and no fog because pH is not above 40. At pH = 100, fog density is 0.001 +
 		// 100/30000, about 0.0043.
-		float num = this.transform.position.y + 6.5f;
+		float pH = this.transform.position.y + 6.5f;
 		if (this.pMainCam)
 		{
-			this.pMainCam.camera.farClipPlane = 100 + num * 3;
+			this.pMainCam.camera.farClipPlane = 100 + pH * 3;
 		}
 		if (this.pWeaponCam)
 		{
-			this.pWeaponCam.camera.farClipPlane = 100 + num * 3;
+			this.pWeaponCam.camera.farClipPlane = 100 + pH * 3;
 		}
-		if (!(num <= 40))
+		if (!(pH <= 40))
 		{
 			RenderSettings.fog = true;
-			RenderSettings.fogDensity = 0.001f + num / 30000;
+			RenderSettings.fogDensity = 0.001f + pH / 30000;
 		}
 		else
 		{
 			RenderSettings.fog = false;
 		}
-		// Leaving the box of num at most 300, x in [-150, 600] and z in [-300, 400] sends
+		// Leaving the box of pH at most 300, x in [-150, 600] and z in [-300, 400] sends
 		// Detonate. Each Detonate call is separate, so several can be sent in one check.
-		if (!(num <= 300))
+		if (!(pH <= 300))
 		{
 			this.BroadcastMessage("Detonate");
 		}
@@ -621,10 +579,9 @@ public class Drone_controle1 : MonoBehaviour
 			if (!(raycastHit.distance >= 5) && raycastHit.collider.name == "Terrain")
 			{
 				this.pParticleFx_OverTerraine.transform.position = raycastHit.point;
-				float y = this.pParticleFx_OverTerraine.transform.position.y + 0.5f;
 				Vector3 position = this.pParticleFx_OverTerraine.transform.position;
-				float num2 = position.y = y;
-				Vector3 vector = this.pParticleFx_OverTerraine.transform.position = position;
+				position.y += 0.5f;
+				this.pParticleFx_OverTerraine.transform.position = position;
 				// The emission rate rises as the drone gets lower. Example: a 0.5 m hit distance
 				// gives 4 for terrain dust and 12 over water. The distance is under 5 to reach
 				// this point, but a distance of exactly 0 would divide to infinity.
@@ -641,10 +598,9 @@ public class Drone_controle1 : MonoBehaviour
 			if (!(raycastHit.distance >= 5) && raycastHit.collider.name == "Daylight Water")
 			{
 				this.pParticleFx_OverLand.transform.position = raycastHit.point;
-				float y2 = this.pParticleFx_OverLand.transform.position.y + 0.1f;
 				Vector3 position2 = this.pParticleFx_OverLand.transform.position;
-				float num3 = position2.y = y2;
-				Vector3 vector2 = this.pParticleFx_OverLand.transform.position = position2;
+				position2.y += 0.1f;
+				this.pParticleFx_OverLand.transform.position = position2;
 				this.pParticleFx_OverLand.emissionRate = 6 / raycastHit.distance;
 				if (!this.pParticleFx_OverLand.isPlaying)
 				{
@@ -714,10 +670,8 @@ public class Drone_controle1 : MonoBehaviour
 	/// </summary>
 	public virtual void OnControlPad()
 	{
-		bool flag = true;
 		if (this.ifAcceler)
 		{
-			Vector2 vector = new Vector2(Mathf.Abs(this.accelerJoystick.position.x), Mathf.Abs(this.accelerJoystick.position.y));
 			if (this.accelerJoystick.tapCount > 0)
 			{
 				this.pActiveAcceler = true;
@@ -732,70 +686,65 @@ public class Drone_controle1 : MonoBehaviour
 			{
 				this.pTempPosStart = new Vector2(Input.acceleration.x, Input.acceleration.y);
 			}
-			float x = Input.acceleration.x - this.pTempPosStart.x;
-			Vector3 acceleration = Input.acceleration;
-			Vector2 vector2 = new Vector2(x, acceleration.y - this.pTempPosStart.y);
-			Vector3 acceleration2 = Input.acceleration;
-			float x2 = Mathf.Abs(acceleration2.x - this.pTempPosStart.x) * 5;
-			Vector3 acceleration3 = Input.acceleration;
-			Vector2 vector3 = new Vector2(x2, Mathf.Abs(acceleration3.y - this.pTempPosStart.y) * 4);
-			if (!(vector3.x <= 1f))
+			Vector2 pInput = new Vector2(Input.acceleration.x - this.pTempPosStart.x, Input.acceleration.y - this.pTempPosStart.y);
+			Vector2 pInput_X_Y = new Vector2(Mathf.Abs(Input.acceleration.x - this.pTempPosStart.x) * 5, Mathf.Abs(Input.acceleration.y - this.pTempPosStart.y) * 4);
+			if (!(pInput_X_Y.x <= 1f))
 			{
-				vector3.x = 1f;
+				pInput_X_Y.x = 1f;
 			}
-			if (!(vector3.y <= 1f))
+			if (!(pInput_X_Y.y <= 1f))
 			{
-				vector3.y = 1f;
+				pInput_X_Y.y = 1f;
 			}
-			if ((vector3.y > 0 || !(vector3.x <= 0)) && this.pActiveAcceler == flag)
+			if ((pInput_X_Y.y > 0 || !(pInput_X_Y.x <= 0)) && this.pActiveAcceler)
 			{
-				if (!(vector2.y <= 0))
+				if (!(pInput.y <= 0))
 				{
-					if (!(vector2.y <= 0.1f))
+					if (!(pInput.y <= 0.1f))
 					{
 						if (!this.pNaklon_Y)
 						{
 							this.rigidbody.AddForce((this.rigidbody.transform.position - this.obj_vector_x.transform.position).normalized * (this.pTempNaklonY / 7f * this.pPowerSpeed));
 						}
-						this.rigidbody.AddRelativeTorque(Vector3.forward * -vector3.y / this.ifNoviceControll);
+						this.rigidbody.AddRelativeTorque(Vector3.forward * -pInput_X_Y.y / this.ifNoviceControll);
 						this.pNaklon = true;
 					}
 				}
-				else if (!(vector2.y >= -0.1f))
+				else if (!(pInput.y >= -0.1f))
 				{
 					if (this.pNaklon_Y)
 					{
 						this.rigidbody.AddForce((this.obj_vector_x.transform.position - this.rigidbody.transform.position).normalized * (this.pTempNaklonY / 7f * this.pPowerSpeed));
 					}
-					this.rigidbody.AddRelativeTorque(Vector3.forward * vector3.y / this.ifNoviceControll);
+					this.rigidbody.AddRelativeTorque(Vector3.forward * pInput_X_Y.y / this.ifNoviceControll);
 					this.pNaklon = true;
 				}
-				if (!(vector2.x <= 0))
+				if (!(pInput.x <= 0))
 				{
-					if (!(vector2.x <= 0.1f))
+					if (!(pInput.x <= 0.1f))
 					{
 						if (!this.pNaklon_X)
 						{
 							this.rigidbody.AddForce((this.obj_vector_y.transform.position - this.rigidbody.transform.position).normalized * (this.pTempNaklonX / 7f * this.pPowerSpeed));
 						}
-						this.rigidbody.AddRelativeTorque(Vector3.right * -vector3.x / this.ifNoviceControll);
+						this.rigidbody.AddRelativeTorque(Vector3.right * -pInput_X_Y.x / this.ifNoviceControll);
 						if (this.ifSelectSimpleControl)
 						{
-							this.rigidbody.AddRelativeTorque(Vector3.up * vector3.x / 9);
+							this.rigidbody.AddRelativeTorque(Vector3.up * pInput_X_Y.x / 9);
 						}
 						this.pNaklon = true;
 					}
 				}
-				else if (!(vector2.x >= -0.1f))
+				else if (!(pInput.x >= -0.1f))
 				{
 					if (this.pNaklon_X)
 					{
 						this.rigidbody.AddForce((this.rigidbody.transform.position - this.obj_vector_y.transform.position).normalized * (this.pTempNaklonX / 7f * this.pPowerSpeed));
 					}
-					this.rigidbody.AddRelativeTorque(Vector3.right * vector3.x / this.ifNoviceControll);
+					this.rigidbody.AddRelativeTorque(Vector3.right * pInput_X_Y.x / this.ifNoviceControll);
 					if (this.ifSelectSimpleControl)
 					{
-						this.rigidbody.AddRelativeTorque(Vector3.up * -vector3.x / 9);
+						this.rigidbody.AddRelativeTorque(Vector3.up * -pInput_X_Y.x / 9);
 					}
 					this.pNaklon = true;
 				}
@@ -910,18 +859,16 @@ public class Drone_controle1 : MonoBehaviour
 		if (this.objProjector.active)
 		{
 			this.objProjector.transform.position = this.transform.position;
-			float x = this.transform.localEulerAngles.y;
 			Vector3 localEulerAngles = this.objProjector.transform.localEulerAngles;
-			float num = localEulerAngles.y = x;
-			Vector3 vector = this.objProjector.transform.localEulerAngles = localEulerAngles;
+			localEulerAngles.y = this.transform.localEulerAngles.y;
+			this.objProjector.transform.localEulerAngles = localEulerAngles;
 		}
 		if (this.objProjectorBumper.active)
 		{
 			this.objProjectorBumper.transform.position = this.transform.position;
-			float num2 = this.transform.localEulerAngles.y;
 			Vector3 localEulerAngles2 = this.objProjectorBumper.transform.localEulerAngles;
-			float num3 = localEulerAngles2.y = num2;
-			Vector3 vector2 = this.objProjectorBumper.transform.localEulerAngles = localEulerAngles2;
+			localEulerAngles2.y = this.transform.localEulerAngles.y;
+			this.objProjectorBumper.transform.localEulerAngles = localEulerAngles2;
 		}
 		if (this.ifStabil)
 		{
@@ -981,49 +928,48 @@ public class Drone_controle1 : MonoBehaviour
 		this.prop_RR.transform.Rotate(Vector3.forward, this.pRotateLopast, Space.Self);
 		if (this.pActive)
 		{
-			float num4;
 			this.OnControlPad();
 			if (this.ifGamePad)
 			{
 				this.GamePadControll();
 			}
 			this.KeyControll();
-			// num4 grows with the current tilt. Example: tilts of 10 and 20 degrees with
-			// pMotorCoefic 150 give num4 = 0.2, so pitch and volume rise by 0.2. A weaker motor
+			// pNaklonSound grows with the current tilt. Example: tilts of 10 and 20 degrees with
+			// pMotorCoefic 150 give pNaklonSound = 0.2, so pitch and volume rise by 0.2. A weaker motor
 			// has a larger coefficient, so the same tilt changes the sound less.
-			num4 = (this.pTempNaklonY + this.pTempNaklonX) / this.pMotorCoefic;
+			float pNaklonSound = (this.pTempNaklonY + this.pTempNaklonX) / this.pMotorCoefic;
 			if (this.pUpDown)
 			{
 				if (!this.ifGamePad)
 				{
-					this.Audio_Chanel_01.pitch = 1 + num4 + this.absJoyPos.y / 3;
+					this.Audio_Chanel_01.pitch = 1 + pNaklonSound + this.absJoyPos.y / 3;
 				}
 				else
 				{
-					this.Audio_Chanel_01.pitch = 1 + num4 + Mathf.Abs(Input.GetAxis("0Y") / 3);
+					this.Audio_Chanel_01.pitch = 1 + pNaklonSound + Mathf.Abs(Input.GetAxis("0Y") / 3);
 				}
 			}
 			else if (this.pRotate)
 			{
 				if (!this.ifGamePad)
 				{
-					this.Audio_Chanel_01.pitch = 1 + num4 + this.absJoyPos.x / 4;
+					this.Audio_Chanel_01.pitch = 1 + pNaklonSound + this.absJoyPos.x / 4;
 				}
 				else
 				{
-					this.Audio_Chanel_01.pitch = 1 + num4 + Mathf.Abs(Input.GetAxis("0X") / 4);
+					this.Audio_Chanel_01.pitch = 1 + pNaklonSound + Mathf.Abs(Input.GetAxis("0X") / 4);
 				}
 			}
 			else if (!this.ifGamePad)
 			{
-				this.Audio_Chanel_01.pitch = 1 + num4;
+				this.Audio_Chanel_01.pitch = 1 + pNaklonSound;
 			}
 			else
 			{
-				this.Audio_Chanel_01.pitch = 1 + num4 * 1.5f;
+				this.Audio_Chanel_01.pitch = 1 + pNaklonSound * 1.5f;
 			}
-			this.Audio_Chanel_01.volume = 1 + num4;
-			this.Audio_Chanel_02.volume = 0.4f + num4;
+			this.Audio_Chanel_01.volume = 1 + pNaklonSound;
+			this.Audio_Chanel_02.volume = 0.4f + pNaklonSound;
 			// Exactly one branch matches each combination of the three flags. It picks the loop on
 			// the second channel, the propeller spin rate, and whether the drag and stabilisation
 			// set is used. Only full hover (no input) enables ifStabil.

@@ -318,7 +318,6 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 
 	public void OnRay()
 	{
-		float pPosition = Vector3.Distance(this.transform.position, terraine_Obj.transform.position);
 		// The 6.5 offset means Detonate fires once the drone's y passes 143.5.
 		float pH = this.transform.position.y + 6.5f;
 		
@@ -377,12 +376,10 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 	
 	public void OnControlPad()
 	{
-		bool pt = true;
 		// The base spin is set each step, and the stick branches below may raise it to 40 or lower
 		// it to 25.
 		pRotateLopast = 30;
 		if (accelerJoystick) {
-			Vector2 pvectorAcceler = new Vector2 (Mathf.Abs (accelerJoystick.position.x), Mathf.Abs (accelerJoystick.position.y));
 			if (accelerJoystick.tapCount > 0) {
 				pActiveAcceler = true;
 				pTempPos++;
@@ -405,7 +402,7 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 				pInput_X_Y.x = 1.0f;
 			if (pInput_X_Y.y > 1.0f)
 				pInput_X_Y.y = 1.0f;
-			if (((pInput_X_Y.y > 0) || (pInput_X_Y.x > 0)) && (pActiveAcceler == pt)) {
+			if (((pInput_X_Y.y > 0) || (pInput_X_Y.x > 0)) && (pActiveAcceler)) {
 					if (pInput.y > 0) {
 						if (pInput.y > 0.1f) {
 							// Forward thrust grows with the current tilt angle measured by

@@ -54,40 +54,40 @@ public class Help : MonoBehaviour
 		{
 			GUI_Beckgr.enabled = true;
 			GUI_Title.enabled = true;
-			GUI_Title.text = "Tips".ToString();
+			GUI_Title.text = "Tips";
 			GUI_Text.enabled = true;
 			// A Tips_next outside 1..8 leaves the text from the previous screen in place.
 			if (pSwitch == 1)
 			{
-				GUI_Text.text = "Switch interactive CAMERA modes!".ToString();
+				GUI_Text.text = "Switch interactive CAMERA modes!";
 			}
 			if (pSwitch == 2)
 			{
-				GUI_Text.text = "Watch the BATTERY level!".ToString();
+				GUI_Text.text = "Watch the BATTERY level!";
 			}
 			if (pSwitch == 3)
 			{
-				GUI_Text.text = "Need powerful ENGINES? Go to GARAGE!".ToString();
+				GUI_Text.text = "Need powerful ENGINES? Go to GARAGE!";
 			}
 			if (pSwitch == 4)
 			{
-				GUI_Text.text = "Hard to control? Turn Off extreme control!".ToString();
+				GUI_Text.text = "Hard to control? Turn Off extreme control!";
 			}
 			if (pSwitch == 5)
 			{
-				GUI_Text.text = "Go to OPTIONS to CUSTOMIZE game!".ToString();
+				GUI_Text.text = "Go to OPTIONS to CUSTOMIZE game!";
 			}
 			if (pSwitch == 6)
 			{
-				GUI_Text.text = "Collect MONEY and BONUSES on the fly!".ToString();
+				GUI_Text.text = "Collect MONEY and BONUSES on the fly!";
 			}
 			if (pSwitch == 7)
 			{
-				GUI_Text.text = "SMOOTHLY control joysticks!".ToString();
+				GUI_Text.text = "SMOOTHLY control joysticks!";
 			}
 			if (pSwitch == 8)
 			{
-				GUI_Text.text = "Attach a WEAPON in the GARAGE!".ToString();
+				GUI_Text.text = "Attach a WEAPON in the GARAGE!";
 			}
 			GUI_Text.animation.Play();
 			yield return new WaitForSeconds(4f);
@@ -118,9 +118,9 @@ public class Help : MonoBehaviour
 	{
 		GUI_Beckgr.enabled = true;
 		GUI_Title.enabled = true;
-		GUI_Title.text = "Learning to control Quadcopter".ToString();
+		GUI_Title.text = "Learning to control Quadcopter";
 		GUI_Text.enabled = true;
-		GUI_Text.text = "For control, move the Joysticks".ToString();
+		GUI_Text.text = "For control, move the Joysticks";
 		GUI_Text.animation.Play();
 		yield return new WaitForSeconds(3f);
 		pHelpCompl = 1;
@@ -136,14 +136,14 @@ public class Help : MonoBehaviour
 	{
 		// script is only looked up while a step is active; every branch that reads it requires
 		// pHelpCompl above 0.
-		Drone_controle1 script = default(Drone_controle1);
+		Drone_controle1 script = null;
 		if (pHelpCompl > 0)
 		{
 			script = (Drone_controle1) this.GetComponent(typeof(Drone_controle1));
 		}
 		if (pHelpCompl == 1)
 		{
-			GUI_Text.text = "Fly UP - Hold the Joystick UP".ToString();
+			GUI_Text.text = "Fly UP - Hold the Joystick UP";
 			if (!UnderJoyLeft.animation.isPlaying)
 			{
 				UnderJoyLeft.animation.Play();
@@ -169,7 +169,7 @@ public class Help : MonoBehaviour
 		{
 			if (pHelpCompl == 2)
 			{
-				GUI_Text.text = "Fly DOWN - Hold the Joystick DOWN".ToString();
+				GUI_Text.text = "Fly DOWN - Hold the Joystick DOWN";
 				if (!UnderJoyLeft.animation.isPlaying)
 				{
 					UnderJoyLeft.animation.Play();
@@ -192,7 +192,7 @@ public class Help : MonoBehaviour
 			{
 				if (pHelpCompl == 3)
 				{
-					GUI_Text.text = "Turn LEFT - Hold the Joystick LEFT".ToString();
+					GUI_Text.text = "Turn LEFT - Hold the Joystick LEFT";
 					if (!UnderJoyLeft.animation.isPlaying)
 					{
 						UnderJoyLeft.animation.Play();
@@ -215,7 +215,7 @@ public class Help : MonoBehaviour
 				{
 					if (pHelpCompl == 4)
 					{
-						GUI_Text.text = "Turn RIGHT - Hold the Joystick RIGHT".ToString();
+						GUI_Text.text = "Turn RIGHT - Hold the Joystick RIGHT";
 						if (!UnderJoyLeft.animation.isPlaying)
 						{
 							UnderJoyLeft.animation.Play();
@@ -238,7 +238,7 @@ public class Help : MonoBehaviour
 					{
 						if (pHelpCompl == 5)
 						{
-							GUI_Text.text = "Fly FORWARD - Hold the Joystick FORWARD".ToString();
+							GUI_Text.text = "Fly FORWARD - Hold the Joystick FORWARD";
 							if (!UnderJoyRight.animation.isPlaying)
 							{
 								UnderJoyRight.animation.Play();
@@ -263,7 +263,7 @@ public class Help : MonoBehaviour
 						{
 							if (pHelpCompl == 6)
 							{
-								GUI_Text.text = "Fly BACK - Hold the Joystick BACK".ToString();
+								GUI_Text.text = "Fly BACK - Hold the Joystick BACK";
 								if (!UnderJoyRight.animation.isPlaying)
 								{
 									UnderJoyRight.animation.Play();
@@ -286,7 +286,7 @@ public class Help : MonoBehaviour
 							{
 								if (pHelpCompl == 7)
 								{
-									GUI_Text.text = "Fly LEFT - Hold the Joystick LEFT".ToString();
+									GUI_Text.text = "Fly LEFT - Hold the Joystick LEFT";
 									if (!UnderJoyRight.animation.isPlaying)
 									{
 										UnderJoyRight.animation.Play();
@@ -309,7 +309,7 @@ public class Help : MonoBehaviour
 								{
 									if (pHelpCompl == 8)
 									{
-										GUI_Text.text = "Fly RIGHT - Hold the Joystick RIGHT".ToString();
+										GUI_Text.text = "Fly RIGHT - Hold the Joystick RIGHT";
 										if (!UnderJoyRight.animation.isPlaying)
 										{
 											UnderJoyRight.animation.Play();
@@ -353,7 +353,7 @@ public class Help : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		PlayerPrefs.SetInt("StartHelp_Enabl", PlayerPrefs.GetInt("StartHelp_Enabl") + 1);
 		PlayerPrefs.SetInt("EnabledLevels", 1);
-		GUI_Text.text = "Learning COMPLETED!".ToString();
+		GUI_Text.text = "Learning COMPLETED!";
 		GUI_Text.animation.Play();
 		this.audio.PlayOneShot(ComlpeteHelp, 1f);
 		yield return new WaitForSeconds(3);

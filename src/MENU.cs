@@ -540,7 +540,6 @@ public GameObject 			AFade;
 					{
 						PlayerPrefs.SetInt("CurrentSelectLevel", BtnslLevel);
 						
-						AutoFade	fade  = (AutoFade	) AFade.GetComponent(typeof (AutoFade));
 						// Keeps the chosen level in "CurrentSelectLevel" for scene 1 to read, then
 						// loads scene 1 through a one-second fade to black.
 						AutoFade.LoadLevel(1, 1, 1, Color.black);
@@ -552,7 +551,6 @@ public GameObject 			AFade;
 				{
 					PlayerPrefs.SetInt("CurrentSelectLevel", BtnslLevel);
 					
-					AutoFade	fade  = (AutoFade	) AFade.GetComponent(typeof (AutoFade));
 					AutoFade.LoadLevel(1, 1, 1, Color.black);
 				}
 			}else

@@ -51,16 +51,12 @@ public class Mission_01 : MonoBehaviour
             GUI_Title.enabled = true;
             Color titleColor = GUI_Title.material.color;
             titleColor.r = 1.0f;
-            GUI_Title.material.color = titleColor;
-            titleColor = GUI_Title.material.color;
             titleColor.g = 1.0f;
-            GUI_Title.material.color = titleColor;
-            titleColor = GUI_Title.material.color;
             titleColor.b = 1.0f;
             GUI_Title.material.color = titleColor;
-            GUI_Title.text = "Congratulations!".ToString();
+            GUI_Title.text = "Congratulations!";
             GUI_Text.enabled = true;
-            GUI_Text.text = "You completed all FREE missions!".ToString();
+            GUI_Text.text = "You completed all FREE missions!";
             GUI_Text.animation.Play();
             audio.PlayOneShot(FinishSound, 1f);
             BroadcastMessage("SetScore");
@@ -164,37 +160,29 @@ public class Mission_01 : MonoBehaviour
                 GUI_Title.enabled = true;
                 Color titleColor = GUI_Title.material.color;
                 titleColor.r = 1.0f;
-                GUI_Title.material.color = titleColor;
-                titleColor = GUI_Title.material.color;
                 titleColor.g = 1.0f;
-                GUI_Title.material.color = titleColor;
-                titleColor = GUI_Title.material.color;
                 titleColor.b = 1.0f;
                 GUI_Title.material.color = titleColor;
-                GUI_Title.text = "Time Race".ToString();
+                GUI_Title.text = "Time Race";
                 GUI_Text.enabled = true;
-                GUI_Text.text = "Start in 3 seconds".ToString();
+                GUI_Text.text = "Start in 3 seconds";
                 GUI_Text.animation.Play();
                 audio.PlayOneShot(CountSound, 1f);
                 yield return new WaitForSeconds(1);
-                GUI_Text.text = "Start in 2 seconds".ToString();
+                GUI_Text.text = "Start in 2 seconds";
                 GUI_Text.animation.Play();
                 audio.PlayOneShot(CountSound, 1f);
                 yield return new WaitForSeconds(1);
-                GUI_Text.text = "Start in 1 seconds".ToString();
+                GUI_Text.text = "Start in 1 seconds";
                 GUI_Text.animation.Play();
                 audio.PlayOneShot(CountSound, 1f);
                 yield return new WaitForSeconds(1);
                 GUI_Beckgr.enabled = false;
-                GUI_Text.text = "Start!".ToString();
+                GUI_Text.text = "Start!";
                 BroadcastMessage("ChangeActive", true);
                 titleColor = GUI_Title.material.color;
                 titleColor.r = 0;
-                GUI_Title.material.color = titleColor;
-                titleColor = GUI_Title.material.color;
                 titleColor.g = 1.0f;
-                GUI_Title.material.color = titleColor;
-                titleColor = GUI_Title.material.color;
                 titleColor.b = 0;
                 GUI_Title.material.color = titleColor;
                 audio.PlayOneShot(StartSound, 1.5f);
@@ -219,37 +207,29 @@ public class Mission_01 : MonoBehaviour
                 GUI_Title.enabled = true;
                 Color titleColor = GUI_Title.material.color;
                 titleColor.r = 1.0f;
-                GUI_Title.material.color = titleColor;
-                titleColor = GUI_Title.material.color;
                 titleColor.g = 1.0f;
-                GUI_Title.material.color = titleColor;
-                titleColor = GUI_Title.material.color;
                 titleColor.b = 1.0f;
                 GUI_Title.material.color = titleColor;
-                GUI_Title.text = "Time Race".ToString();
+                GUI_Title.text = "Time Race";
                 GUI_Text.enabled = true;
-                GUI_Text.text = "Start in 3 seconds".ToString();
+                GUI_Text.text = "Start in 3 seconds";
                 GUI_Text.animation.Play();
                 audio.PlayOneShot(CountSound, 1f);
                 yield return new WaitForSeconds(1);
-                GUI_Text.text = "Start in 2 seconds".ToString();
+                GUI_Text.text = "Start in 2 seconds";
                 GUI_Text.animation.Play();
                 audio.PlayOneShot(CountSound, 1f);
                 yield return new WaitForSeconds(1);
-                GUI_Text.text = "Start in 1 seconds".ToString();
+                GUI_Text.text = "Start in 1 seconds";
                 GUI_Text.animation.Play();
                 audio.PlayOneShot(CountSound, 1f);
                 yield return new WaitForSeconds(1);
                 GUI_Beckgr.enabled = false;
-                GUI_Text.text = "Start!".ToString();
+                GUI_Text.text = "Start!";
                 BroadcastMessage("ChangeActive", true);
                 titleColor = GUI_Title.material.color;
                 titleColor.r = 0;
-                GUI_Title.material.color = titleColor;
-                titleColor = GUI_Title.material.color;
                 titleColor.g = 1.0f;
-                GUI_Title.material.color = titleColor;
-                titleColor = GUI_Title.material.color;
                 titleColor.b = 0;
                 GUI_Title.material.color = titleColor;
                 audio.PlayOneShot(StartSound, 1.5f);
@@ -289,17 +269,13 @@ public class Mission_01 : MonoBehaviour
             BroadcastMessage("ChangeSpeedRazryadBattary", 0.01f);
             GUI_Beckgr.enabled = true;
             GUI_Title.enabled = true;
-            GUI_Title.text = "Congratulations!".ToString();
+            GUI_Title.text = "Congratulations!";
             GUI_Text.enabled = true;
-            GUI_Text.text = ("Mission is done! " + "Score Win: " + player.currentScore).ToString();
+            GUI_Text.text = "Mission is done! " + "Score Win: " + player.currentScore;
             GUI_Text.animation.Play();
             Color titleColor = GUI_Title.material.color;
             titleColor.r = 1.0f;
-            GUI_Title.material.color = titleColor;
-            titleColor = GUI_Title.material.color;
             titleColor.g = 1.0f;
-            GUI_Title.material.color = titleColor;
-            titleColor = GUI_Title.material.color;
             titleColor.b = 1.0f;
             GUI_Title.material.color = titleColor;
             audio.PlayOneShot(FinishSound, 0.5f);
@@ -357,13 +333,13 @@ public class Mission_01 : MonoBehaviour
             BroadcastMessage("ChangeSpeedRazryadBattary", 0.01f);
             GUI_Beckgr.enabled = true;
             GUI_Title.enabled = true;
-            GUI_Title.text = "Mission Failed".ToString();
+            GUI_Title.text = "Mission Failed";
             GUI_Text.enabled = true;
             GUI_Text.text = text;
             GUI_Text.animation.Play();
             GUI_Button_TryAgain.SetActiveRecursively(true);
             GUI_Button_TryAgain_Text.enabled = true;
-            GUI_Button_TryAgain_Text.text = "Continue".ToString();
+            GUI_Button_TryAgain_Text.text = "Continue";
             yield return new WaitForSeconds(0.5f);
             // The game is frozen only after the half-second wait. WaitForSeconds uses scaled time,
             // so any wait placed after this line would never finish. ExitMission sets the time
@@ -395,7 +371,7 @@ public class Mission_01 : MonoBehaviour
                 // pTimeMission counts FixedUpdate steps, and dividing by 60 gives whole seconds
                 // only when the fixed timestep is 1/60 s. For example, 3600 steps shows "Time:
                 // 60".
-                GUI_Title.text = ("Time: " + (pTimeMission / 60)).ToString();
+                GUI_Title.text = "Time: " + (pTimeMission / 60);
                 // The warning phase starts once fewer than 12 whole seconds remain, which is a
                 // step count below 720. The title animation is restarted whenever it stops, so it
                 // loops for the rest of the countdown.
@@ -415,11 +391,7 @@ public class Mission_01 : MonoBehaviour
                         audio.PlayOneShot(CountSound, 0.5f);
                         Color titleColor = GUI_Title.material.color;
                         titleColor.r = 1.0f;
-                        GUI_Title.material.color = titleColor;
-                        titleColor = GUI_Title.material.color;
                         titleColor.g = 0;
-                        GUI_Title.material.color = titleColor;
-                        titleColor = GUI_Title.material.color;
                         titleColor.b = 0;
                         GUI_Title.material.color = titleColor;
                     }
@@ -437,11 +409,7 @@ public class Mission_01 : MonoBehaviour
                     // over onto the "Mission Failed" screen.
                     Color titleColor = GUI_Title.material.color;
                     titleColor.r = 1.0f;
-                    GUI_Title.material.color = titleColor;
-                    titleColor = GUI_Title.material.color;
                     titleColor.g = 1.0f;
-                    GUI_Title.material.color = titleColor;
-                    titleColor = GUI_Title.material.color;
                     titleColor.b = 1.0f;
                     GUI_Title.material.color = titleColor;
                 }

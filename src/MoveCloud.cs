@@ -23,17 +23,15 @@ public class MoveCloud : MonoBehaviour
         // Wraps local z within -250..250 by jumping to the opposite end; x and y are unchanged.
         if (transform.localPosition.z < -250)
         {
-            var value = 250;
             var pos = transform.localPosition;
-            pos.z = value;
+            pos.z = 250;
             transform.localPosition = pos;
         }
 
         if (transform.localPosition.z > 250)
         {
-            var value = -250;
             var pos = transform.localPosition;
-            pos.z = value;
+            pos.z = -250;
             transform.localPosition = pos;
         }
     }

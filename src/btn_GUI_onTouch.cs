@@ -247,34 +247,25 @@ public class btn_GUI_onTouch : MonoBehaviour
 		{
 			return;
 		}
-		int  xy  =  UnityEngine.Random.Range(1, 3);
-		if (xy == 1)
+		int  side  =  UnityEngine.Random.Range(1, 3);
+		if (side == 1)
 		{
-			float  ax  =  cam_external.transform.position.x + UnityEngine.Random.Range(1, 3);
-			Vector3  bx  =  cam_external.transform.position;
-			float  cx;
-			bx.x = cx = ax;
-			Vector3  dx;
-			cam_external.transform.position = dx = bx;
+			Vector3  position  =  cam_external.transform.position;
+			position.x += UnityEngine.Random.Range(1, 3);
+			cam_external.transform.position = position;
 		}
 		else
 		{
-			if (xy == 2)
+			if (side == 2)
 			{
-				float  ex  =  cam_external.transform.position.x - UnityEngine.Random.Range(1, 3);
-				Vector3  fx  =  cam_external.transform.position;
-				float  gx;
-				fx.x = gx = ex;
-				Vector3  hx;
-				cam_external.transform.position = hx = fx;
+				Vector3  position  =  cam_external.transform.position;
+				position.x -= UnityEngine.Random.Range(1, 3);
+				cam_external.transform.position = position;
 			}
 		}
-		float  ix  =  cam_external.transform.position.y + UnityEngine.Random.Range(1, 3);
-		Vector3  jx  =  cam_external.transform.position;
-		float  kx;
-		jx.y = kx = ix;
-		Vector3  lx;
-		cam_external.transform.position = lx = jx;
+		Vector3  raised  =  cam_external.transform.position;
+		raised.y += UnityEngine.Random.Range(1, 3);
+		cam_external.transform.position = raised;
 	}
 	
 	public virtual void  Update()
@@ -338,18 +329,14 @@ public class btn_GUI_onTouch : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			GameObject  zx;
-			int  ay = 0;
-			Touch[] bx  =  Input.touches;
-			int  cx  =  bx.Length;
 			// Every touch is checked, so several fingers may press different buttons in the same
 			// frame.
-			while ( ay < cx ) {
+			foreach (Touch touch in Input.touches) {
 				// A finger held still on the fire button keeps firing each frame; only Began taps
 				// trigger the other buttons.
-				if (bx[ay].phase == TouchPhase.Stationary)
+				if (touch.phase == TouchPhase.Stationary)
 				{
-					if (guiTexture.HitTest(bx[ay].position))
+					if (guiTexture.HitTest(touch.position))
 					{
 						if (isFire)
 						{
@@ -359,9 +346,9 @@ public class btn_GUI_onTouch : MonoBehaviour
 						}
 					}
 				}
-				if (bx[ay].phase == TouchPhase.Began)
+				if (touch.phase == TouchPhase.Began)
 				{
-					if (guiTexture.HitTest(bx[ay].position))
+					if (guiTexture.HitTest(touch.position))
 					{
 						// Any button marked as free version opens the store page on tap, in
 						// addition to its other flags.
@@ -397,24 +384,18 @@ public class btn_GUI_onTouch : MonoBehaviour
 							// The camera tilt alternates between 90 and 0 degrees on x; the
 							// starting state is the untilted one.
 							pTriggerChangeCam = !pTriggerChangeCam;
-							zx = GameObject.Find("0Main Camera");
+							GameObject  mainCamera  =  GameObject.Find("0Main Camera");
 							if (pTriggerChangeCam)
 							{
-								int  by  =  90;
-								Vector3  cy  =  zx.transform.localEulerAngles;
-								float  dy;
-								cy.x = dy = by;
-								Vector3  ey;
-								zx.transform.localEulerAngles = ey = cy;
+								Vector3  angles  =  mainCamera.transform.localEulerAngles;
+								angles.x = 90;
+								mainCamera.transform.localEulerAngles = angles;
 							}
 							else
 							{
-								int  fy  =  0;
-								Vector3  gy  =  zx.transform.localEulerAngles;
-								float  hy;
-								gy.x = hy = fy;
-								Vector3  iy;
-								zx.transform.localEulerAngles = iy = gy;
+								Vector3  angles  =  mainCamera.transform.localEulerAngles;
+								angles.x = 0;
+								mainCamera.transform.localEulerAngles = angles;
 							}
 							this.audio.clip = mouseDown;
 							AudioSource.PlayClipAtPoint(mouseDown, GameObject.Find("Weapons").transform.position);
@@ -601,7 +582,6 @@ public class btn_GUI_onTouch : MonoBehaviour
 						}
 					}
 				}
-				ay++;
 			}
 		}
 	}

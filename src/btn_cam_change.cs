@@ -17,25 +17,19 @@ public class btn_cam_change : MonoBehaviour
 	public virtual void  OnMouseUp()
 	{
 		// Throws if no object named "0Main Camera" exists.
-		GameObject  g  =  GameObject.Find("0Main Camera");
+		GameObject  mainCamera  =  GameObject.Find("0Main Camera");
 		pTrigger = !pTrigger;
 		if (pTrigger)
 		{
-			int  a  =  90;
-			Vector3  b  =  g.transform.localEulerAngles;
-			float  c;
-			b.x = c = a;
-			Vector3  d;
-			g.transform.localEulerAngles = d = b;
+			Vector3  angles  =  mainCamera.transform.localEulerAngles;
+			angles.x = 90;
+			mainCamera.transform.localEulerAngles = angles;
 		}
 		else
 		{
-			int  e  =  0;
-			Vector3  f  =  g.transform.localEulerAngles;
-			float  h;
-			f.x = h = e;
-			Vector3  i;
-			g.transform.localEulerAngles = i = f;
+			Vector3  angles  =  mainCamera.transform.localEulerAngles;
+			angles.x = 0;
+			mainCamera.transform.localEulerAngles = angles;
 		}
 		print(pTrigger);
 	}
