@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 
 [System.Serializable]
@@ -281,8 +280,8 @@ public class Drone_controle1 : MonoBehaviour
 
 	public virtual void camFieldViewCange(object View)
 	{
-		this.pMainCam.camera.fieldOfView = RuntimeServices.UnboxSingle(View);
-		this.pWeaponCam.camera.fieldOfView = RuntimeServices.UnboxSingle(View);
+		this.pMainCam.camera.fieldOfView = Convert.ToSingle(View);
+		this.pWeaponCam.camera.fieldOfView = Convert.ToSingle(View);
 	}
 
 	/// <summary>
@@ -342,7 +341,7 @@ public class Drone_controle1 : MonoBehaviour
 			this.AccelerRight.transform.position += new Vector3(-0.04f, 0.02f, 0);
 			this.AdvadnceRotate.transform.position += new Vector3(-0.04f, 0.02f, 0);
 		}
-		if (RuntimeServices.EqualityOperator(joy, 1))
+		if (Convert.ToInt32(joy) == 1)
 		{
 			this.JoystickLeft.SetActiveRecursively(true);
 			this.JoystickRight.SetActiveRecursively(true);
@@ -351,7 +350,7 @@ public class Drone_controle1 : MonoBehaviour
 			this.ifJoystick = true;
 			this.ifAcceler = false;
 		}
-		else if (RuntimeServices.EqualityOperator(joy, 2))
+		else if (Convert.ToInt32(joy) == 2)
 		{
 			this.JoystickLeft.SetActiveRecursively(false);
 			this.JoystickRight.SetActiveRecursively(false);
@@ -381,8 +380,8 @@ public class Drone_controle1 : MonoBehaviour
 	/// </summary>
 	public virtual void SetSimpleControll(object select)
 	{
-		this.ifSelectSimpleControl = RuntimeServices.UnboxBoolean(select);
-		if (!RuntimeServices.ToBool(select))
+		this.ifSelectSimpleControl = Convert.ToBoolean(select);
+		if (!Convert.ToBoolean(select))
 		{
 			Destroy(this.AdvadnceRotate);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -284,7 +283,7 @@ public class LevelOptionLoad : MonoBehaviour
 	/// </summary>
 	public virtual void AplyGuiScore ( int score  )
 	{
-		this.GUI_HighSCore.text = RuntimeServices.op_Addition(score, " $").ToString();
+		this.GUI_HighSCore.text = score + " $";
 		this.GUI_HighSCore.animation.Rewind();
 		this.GUI_HighSCore.animation.Play();
 	}

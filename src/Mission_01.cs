@@ -404,7 +404,7 @@ public class Mission_01 : MonoBehaviour
                     // pTime holds the value given to setTimeMission, so it is the reset point for
                     // a retry.
                     pTimeMission = pTime;
-                    StartCoroutine_Auto(FieldMission("Time is up!"));
+                    StartCoroutine(FieldMission("Time is up!"));
                     // The title is made white again so that the red warning colour does not carry
                     // over onto the "Mission Failed" screen.
                     Color titleColor = GUI_Title.material.color;

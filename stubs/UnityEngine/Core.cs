@@ -266,7 +266,6 @@ namespace UnityEngine
 			if (!co.done) PlayerLoop.coroutines.Add(co);
 			return co;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
