@@ -1,5 +1,7 @@
+using UnityEngine;
+
 [System.Serializable]
-public class AIAnimation : UnityEngine.MonoBehaviour
+public class AIAnimation : MonoBehaviour
 {
     public float minimumRunSpeed;
 
@@ -8,9 +10,9 @@ public class AIAnimation : UnityEngine.MonoBehaviour
         minimumRunSpeed = 1f;
     }
 
-    public new virtual void Start() {
-        animation.wrapMode = UnityEngine.WrapMode.Loop;
-        animation["shoot"].wrapMode = UnityEngine.WrapMode.PingPong;
+    public virtual void Start() {
+        animation.wrapMode = WrapMode.Loop;
+        animation["shoot"].wrapMode = WrapMode.PingPong;
         // idle, walk and run go on layer -1 so shoot on layer 0 overrides them.
         animation["idle"].layer = -1;
         animation["walk"].layer = -1;
@@ -30,6 +32,6 @@ public class AIAnimation : UnityEngine.MonoBehaviour
         }
     }
 
-    public new virtual void Main() {
+    public virtual void Main() {
     }
 }

@@ -1,15 +1,17 @@
+using UnityEngine;
+
 [System.Serializable]
-public class AI_NAV_Zomb : UnityEngine.MonoBehaviour
+public class AI_NAV_Zomb : MonoBehaviour
 {
     public float seeDistance;
     public float attackDistance;
-    private UnityEngine.NavMeshAgent nav;
-    private UnityEngine.Transform target;
-    public UnityEngine.AnimationClip idleAnimation;
-    public UnityEngine.AnimationClip walkAnimation;
-    public UnityEngine.AnimationClip attackAnimation;
-    public UnityEngine.AudioClip attackSound;
-    public UnityEngine.AudioClip preAttackSound;
+    private NavMeshAgent nav;
+    private Transform target;
+    public AnimationClip idleAnimation;
+    public AnimationClip walkAnimation;
+    public AnimationClip attackAnimation;
+    public AudioClip attackSound;
+    public AudioClip preAttackSound;
     public float deley;
     public float damage;
     public float animMin;
@@ -27,19 +29,19 @@ public class AI_NAV_Zomb : UnityEngine.MonoBehaviour
         animMax = 1.1f;
     }
 
-    public new virtual void Start() {
+    public virtual void Start() {
         animation.AddClip(idleAnimation, "idle");
         animation.AddClip(walkAnimation, "walk");
         animation.AddClip(attackAnimation, "attack");
         // An object tagged Player must exist and this object needs a NavMeshAgent. Otherwise Start
         // or FixedUpdate throws.
-        target = UnityEngine.GameObject.FindWithTag("Player").transform;
-        nav = (UnityEngine.NavMeshAgent)GetComponent(typeof(UnityEngine.NavMeshAgent));
+        target = GameObject.FindWithTag("Player").transform;
+        nav = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
     }
 
-    public new virtual void FixedUpdate() {
-        if (UnityEngine.Vector3.Distance(transform.position, target.transform.position) < seeDistance) {
-            if (UnityEngine.Vector3.Distance(transform.position, target.transform.position) > attackDistance) {
+    public virtual void FixedUpdate() {
+        if (Vector3.Distance(transform.position, target.transform.position) < seeDistance) {
+            if (Vector3.Distance(transform.position, target.transform.position) > attackDistance) {
                 animation.CrossFade("walk");
                 // The agent is enabled only while chasing, so it stops while attacking or idle.
                 nav.enabled = true;
@@ -48,16 +50,16 @@ public class AI_NAV_Zomb : UnityEngine.MonoBehaviour
             else {
                 // Attack checks run at most once per deley seconds. time starts at 0, so the first
                 // one runs at once.
-                if (UnityEngine.Time.time > time) {
+                if (Time.time > time) {
                     nav.enabled = false;
                     animation.CrossFade("attack");
                     pTtime = animation["attack"].time;
-                    UnityEngine.Debug.Log(pTtime);
-                    time = UnityEngine.Time.time + deley;
+                    Debug.Log(pTtime);
+                    time = Time.time + deley;
                     // The pre-attack sound plays half a second of clip time before the hit window,
                     // 0.4 to 0.6 with defaults.
                     if (pTtime > animMin - 0.5f && pTtime < animMax - 0.5f && preAttackSound) {
-                        UnityEngine.AudioSource.PlayClipAtPoint(preAttackSound, transform.position);
+                        AudioSource.PlayClipAtPoint(preAttackSound, transform.position);
                     }
 
                     // Damage and the attack sound need the attack clip time strictly between
@@ -65,7 +67,7 @@ public class AI_NAV_Zomb : UnityEngine.MonoBehaviour
                     if (pTtime > animMin && pTtime < animMax) {
                         Attack();
                         if (attackSound) {
-                            UnityEngine.AudioSource.PlayClipAtPoint(attackSound, transform.position);
+                            AudioSource.PlayClipAtPoint(attackSound, transform.position);
                         }
                     }
                 }
@@ -77,11 +79,11 @@ public class AI_NAV_Zomb : UnityEngine.MonoBehaviour
         }
     }
 
-    public new virtual void Attack() {
+    public virtual void Attack() {
         // With DontRequireReceiver nothing fails if the player has no ApplyDamage handler.
-        target.SendMessage("ApplyDamage", UnityEngine.Random.Range(damage + 5, damage - 5), UnityEngine.SendMessageOptions.DontRequireReceiver);
+        target.SendMessage("ApplyDamage", Random.Range(damage + 5, damage - 5), SendMessageOptions.DontRequireReceiver);
     }
 
-    public new virtual void Main() {
+    public virtual void Main() {
     }
 }

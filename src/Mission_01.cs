@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 [Serializable]
@@ -42,7 +43,7 @@ public class Mission_01 : MonoBehaviour
     /// After the 5-second screen, ExitMission has already called LoadLevel(1), and LoadLevel(0) is
     /// then requested right after it.
     /// </summary>
-    public virtual System.Collections.IEnumerator GameOver()
+    public virtual IEnumerator GameOver()
     {
         if (enabled)
         {
@@ -145,7 +146,7 @@ public class Mission_01 : MonoBehaviour
     /// a second. Only then are pStartMiss and the compass turned on. The isFree and non-free
     /// branches run the same steps.
     /// </summary>
-    public virtual System.Collections.IEnumerator StartMission(Vector3 position)
+    public virtual IEnumerator StartMission(Vector3 position)
     {
         if (enabled)
         {
@@ -258,7 +259,7 @@ public class Mission_01 : MonoBehaviour
     /// pStartMiss is cleared first so the clock cannot fail the mission while the success screen is
     /// up.
     /// </summary>
-    public virtual System.Collections.IEnumerator EndMission()
+    public virtual IEnumerator EndMission()
     {
         if (enabled)
         {
@@ -319,7 +320,7 @@ public class Mission_01 : MonoBehaviour
         }
     }
 
-    public virtual System.Collections.IEnumerator FieldMission(string text)
+    public virtual IEnumerator FieldMission(string text)
     {
         if (enabled)
         {

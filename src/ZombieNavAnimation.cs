@@ -1,5 +1,7 @@
+using UnityEngine;
+
 [System.Serializable]
-public class ZombieNavAnimation : UnityEngine.MonoBehaviour
+public class ZombieNavAnimation : MonoBehaviour
 {
     private float minimumRunSpeed;
 
@@ -8,11 +10,11 @@ public class ZombieNavAnimation : UnityEngine.MonoBehaviour
         minimumRunSpeed = 3f;
     }
 
-    public new virtual void Start() {
+    public virtual void Start() {
         // Layer -1 puts the idle, walk and run loops below layer 0, so ZombieAttack on layer 0
         // blends over them.
-        animation.wrapMode = UnityEngine.WrapMode.Loop;
-        animation["ZombieAttack"].wrapMode = UnityEngine.WrapMode.PingPong;
+        animation.wrapMode = WrapMode.Loop;
+        animation["ZombieAttack"].wrapMode = WrapMode.PingPong;
         animation["ZombieIdleA"].layer = -1;
         animation["ZombieLimpWalk"].layer = -1;
         animation["ZombieRun"].layer = -1;
@@ -32,6 +34,6 @@ public class ZombieNavAnimation : UnityEngine.MonoBehaviour
         }
     }
 
-    public new virtual void Main() {
+    public virtual void Main() {
     }
 }
