@@ -14,7 +14,7 @@ public class AI_Drone_01 : MonoBehaviour
 
     public AI_Drone_01() {
         smooth = 5f;
-        eulerAngleVelocity = new Vector3(1, 1, 1);
+        eulerAngleVelocity = Vector3.one;
     }
 
     // Use this for initialization

@@ -16,7 +16,7 @@ public class colorize : MonoBehaviour
 	
 	public colorize()
 	{
-		color = new Color(0, 0, 0, 1);
+		color = Color.black;
 	}
 	
 	public virtual void  Start()

@@ -11,7 +11,7 @@ public class colorize_FPS_Counter : MonoBehaviour
 	
 	public colorize_FPS_Counter()
 	{
-		color = new Color(0, 0, 0, 1);
+		color = Color.black;
 	}
 	
 	public virtual void  Start()
