@@ -100,7 +100,7 @@ namespace Game.Tests
 			return go;
 		}
 
-		// ---- 7. Flying the drone (Drone_controle1) ----
+		// ---- Flying the drone (Drone_controle1) ----
 
 		[Fact]
 		public void LeftStickHeldHighLiftsAndTurnsTheDrone()
@@ -260,7 +260,7 @@ namespace Game.Tests
 			Assert.Equal("PowerOn", Obj("GUI_Power").guiTexture.texture.name);
 		}
 
-		// ---- 8. The other controllers ----
+		// ---- The other controllers ----
 
 		static GameObject Part(string name, GameObject parent)
 		{
@@ -376,7 +376,7 @@ namespace Game.Tests
 			Assert.True(player.hitPoints < 100f);
 		}
 
-		// ---- 9. The player drone (FPSPlayer, FPSPlayerDrone) ----
+		// ---- The player drone (FPSPlayer, FPSPlayerDrone) ----
 
 		[Fact]
 		public void HitsWearTheDroneDownAndDeathReloadsTheLevel()
@@ -427,7 +427,7 @@ namespace Game.Tests
 			Assert.False(Control.pActive);
 		}
 
-		// ---- 10. Time race mission ----
+		// ---- Time race mission ----
 
 		[Fact]
 		public void TimeRaceFromStartThroughCheckpointsToFinish()
@@ -494,7 +494,7 @@ namespace Game.Tests
 			Assert.Equal(0f, Time.timeScale);
 			GameObject old = Drone;
 			// Lifted at once: the Ended frame of a host tap would fall in the reloaded level, whose pause
-			// button pauses on any touch at Start (reported).
+			// button pauses on any touch at Start.
 			Tap("GUI_Continue", 0);
 			Frames(1);
 			Assert.False(old);
@@ -550,7 +550,7 @@ namespace Game.Tests
 			Assert.True(Vector3.Dot(compass.transform.forward, Vector3.left) > 0.9f);
 		}
 
-		// ---- 11. Tutorial and tips (Help) ----
+		// ---- Tutorial and tips (Help) ----
 
 		[Fact]
 		public void TutorialStepsThroughBothSticksToCompletion()
@@ -586,7 +586,7 @@ namespace Game.Tests
 			Assert.False(Obj("Help_Text").guiText.enabled);
 		}
 
-		// ---- 15. HUD buttons ----
+		// ---- HUD buttons ----
 
 		[Fact]
 		public void PauseFreezesTheGameAndPlayResumesIt()

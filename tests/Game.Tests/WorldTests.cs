@@ -6,7 +6,7 @@ using Random = UnityEngine.Random;
 
 namespace Game.Tests
 {
-	// Weapons, targets, enemies, scenery and the network spawn (jobs 12, 13, 14, 16, 17).
+	// Weapons, targets, enemies, scenery and the network spawn.
 	public class WorldTests : GameTest
 	{
 		static GameObject Make(string name, Vector3 position)
@@ -47,7 +47,7 @@ namespace Game.Tests
 			return log.ToString();
 		}
 
-		// ---- 12. Weapons ----
+		// ---- Weapons ----
 
 		PlayerWeapons Weapons(out MachineGun gun)
 		{
@@ -230,7 +230,7 @@ namespace Game.Tests
 			Assert.False(blast.gameObject);
 		}
 
-		// ---- 13. Targets ----
+		// ---- Targets ----
 
 		[Fact]
 		public void KilledCharacterIsReplacedByRagdollInItsPose()
@@ -321,7 +321,7 @@ namespace Game.Tests
 			Assert.Contains(points, p => p.position == mover.transform.position);
 		}
 
-		// ---- 14. Enemies ----
+		// ---- Enemies ----
 
 		AI_NAV_Zomb Zombie(Vector3 position, out FPSPlayer player)
 		{
@@ -422,7 +422,7 @@ namespace Game.Tests
 			Assert.Equal(8.1f, drones[0].position.x, 3);
 		}
 
-		// ---- 16. Scenery and effects ----
+		// ---- Scenery and effects ----
 
 		[Fact]
 		public void CameraShakesAndComesBackAndOverlayFlashes()
@@ -636,7 +636,7 @@ namespace Game.Tests
 			Assert.Equal(20f, PlayerPrefs.GetFloat("Terrain_treeMaximumFullLODCount"));
 		}
 
-		// ---- 17. Network spawn ----
+		// ---- Network spawn ----
 
 		[Fact]
 		public void SpawnCreatesPlayerOnLoadAndRemovesItOnDisconnect()
