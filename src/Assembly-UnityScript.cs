@@ -23,10 +23,10 @@ public class FlyDeko : MonoBehaviour
         // Yaw is set first and pitch multiplied after it, so pitch turns about the camera's own
         // sideways axis.
         this.transform.localRotation = this.transform.localRotation * Quaternion.AngleAxis(this.rotationY, Vector3.left);
-        var vector = Vector3.zero;
-        vector += this.transform.forward * Input.GetAxis("Vertical");
-        vector += this.transform.right * Input.GetAxis("Horizontal");
-        this.rigidbody.AddForce(vector * this.moveSpeed);
+        var direction = Vector3.zero;
+        direction += this.transform.forward * Input.GetAxis("Vertical");
+        direction += this.transform.right * Input.GetAxis("Horizontal");
+        this.rigidbody.AddForce(direction * this.moveSpeed);
     }
 }
 

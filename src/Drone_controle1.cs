@@ -375,7 +375,7 @@ public class Drone_controle1 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The object passed in must unbox to a bool. Choosing false destroys the advanced rotate
+	/// The object passed in must convert to a bool. Choosing false destroys the advanced rotate
 	/// control for good.
 	/// </summary>
 	public virtual void SetSimpleControll(object select)
