@@ -40,8 +40,8 @@ public class AI_NAV_Zomb : MonoBehaviour
     }
 
     public virtual void FixedUpdate() {
-        if (Vector3.Distance(transform.position, target.transform.position) < seeDistance) {
-            if (Vector3.Distance(transform.position, target.transform.position) > attackDistance) {
+        if (Vector3.Distance(transform.position, target.position) < seeDistance) {
+            if (Vector3.Distance(transform.position, target.position) > attackDistance) {
                 animation.CrossFade("walk");
                 // The agent is enabled only while chasing, so it stops while attacking or idle.
                 nav.enabled = true;

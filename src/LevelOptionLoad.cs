@@ -207,8 +207,8 @@ public class LevelOptionLoad : MonoBehaviour
 			{
 				if (i == this.pCurrentSelect - 1)
 				{
-					this.endPosition = this.objCheckAllFinish.transform.GetChild(i).gameObject.transform.position;
-					this.endRotation = this.objCheckAllFinish.transform.GetChild(i).gameObject.transform.rotation;
+					this.endPosition = this.objCheckAllFinish.transform.GetChild(i).position;
+					this.endRotation = this.objCheckAllFinish.transform.GetChild(i).rotation;
 				}
 				i++;
 			}
