@@ -294,24 +294,24 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 				pVelocityMax = 10.0F;
 			else pVelocityMax = 0.5f;
 			
-			int pIsProtected;
+			int damageFactor;
 			// The multiplier is 0 while the bumper is shown, which cancels self-damage. The other
 			// object is still damaged.
 			if (ModelBamper.active)
-				pIsProtected = 0;
-			else pIsProtected = 1;
+				damageFactor = 0;
+			else damageFactor = 1;
 				
 			// Only the first axis over the threshold, checked in the order x, y, z, deals damage,
 			// and never the sum of them.
 			if (Mathf.Abs(pVelosity.x) > pVelocityMax) {
 				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.x) * 10, SendMessageOptions.DontRequireReceiver);
-				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.x) * pDemageCoeficient * pIsProtected);
+				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.x) * pDemageCoeficient * damageFactor);
 			} else if (Mathf.Abs(pVelosity.y) > pVelocityMax) {
 				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.y) * 10, SendMessageOptions.DontRequireReceiver);
-				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.y) * pDemageCoeficient * pIsProtected);
+				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.y) * pDemageCoeficient * damageFactor);
 			} else if (Mathf.Abs(pVelosity.z) > pVelocityMax) {
 				collision.collider.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.z) * 10, SendMessageOptions.DontRequireReceiver);
-				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.z) * pDemageCoeficient * pIsProtected);
+				this.BroadcastMessage("ApplyDamage", Mathf.Abs(pVelosity.z) * pDemageCoeficient * damageFactor);
 			}
 		}
 	}
