@@ -686,7 +686,7 @@ public class Drone_controle1 : MonoBehaviour
 				this.pTempPosStart = new Vector2(Input.acceleration.x, Input.acceleration.y);
 			}
 			Vector2 pInput = new Vector2(Input.acceleration.x - this.pTempPosStart.x, Input.acceleration.y - this.pTempPosStart.y);
-			Vector2 pInput_X_Y = new Vector2(Mathf.Abs(Input.acceleration.x - this.pTempPosStart.x) * 5, Mathf.Abs(Input.acceleration.y - this.pTempPosStart.y) * 4);
+			Vector2 pInput_X_Y = new Vector2(Mathf.Abs(pInput.x) * 5, Mathf.Abs(pInput.y) * 4);
 			if (!(pInput_X_Y.x <= 1f))
 			{
 				pInput_X_Y.x = 1f;

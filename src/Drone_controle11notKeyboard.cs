@@ -397,7 +397,7 @@ public class Drone_controle11notKeyboard : MonoBehaviour {
 			
 			// The deltas are scaled by 5 and 4 and capped at 1. For example, a delta of 0.15 on x
 			// gives 0.75, and 0.3 gives 1.
-			Vector2 pInput_X_Y = new Vector2 (Mathf.Abs (Input.acceleration.x - pTempPosStart.x) * 5, Mathf.Abs (Input.acceleration.y - pTempPosStart.y) * 4);
+			Vector2 pInput_X_Y = new Vector2 (Mathf.Abs (pInput.x) * 5, Mathf.Abs (pInput.y) * 4);
 			if (pInput_X_Y.x > 1.0f)
 				pInput_X_Y.x = 1.0f;
 			if (pInput_X_Y.y > 1.0f)
